@@ -29,9 +29,9 @@ namespace BelroRen.MSSQLDataMask
                 case "tinyint":
                     return "0";
                 case "real":
-                    return double.MinValue.ToString();
-                case "float":
                     return float.MinValue.ToString();
+                case "float":
+                    return double.MinValue.ToString();
                 case "decimal":
                 case "numeric":
                 case "money":
@@ -64,9 +64,9 @@ namespace BelroRen.MSSQLDataMask
                 case "tinyint":
                     return "255";
                 case "real":
-                    return double.MaxValue.ToString();
-                case "float":
                     return float.MaxValue.ToString();
+                case "float":
+                    return double.MaxValue.ToString();
                 case "decimal":
                 case "numeric":
                 case "money":
@@ -103,9 +103,9 @@ namespace BelroRen.MSSQLDataMask
                 case "tinyint":
                     return 3;
                 case "real":
-                    return double.MaxValue.ToString().Length;
-                case "float":
                     return float.MaxValue.ToString().Length;
+                case "float":
+                    return double.MaxValue.ToString().Length;
                 case "decimal":
                 case "numeric":
                 case "money":
@@ -146,11 +146,11 @@ namespace BelroRen.MSSQLDataMask
                     byte t = byte.MaxValue;
                     return byte.TryParse(TestValue, out t);
                 case "real":
-                    double dbl = double.MaxValue;
-                    return double.TryParse(TestValue, out dbl);
-                case "float":
                     float f = float.MaxValue;
                     return float.TryParse(TestValue, out f);
+                case "float":
+                    double dbl = double.MaxValue;
+                    return double.TryParse(TestValue, out dbl);
                 case "decimal":
                 case "numeric":
                 case "money":

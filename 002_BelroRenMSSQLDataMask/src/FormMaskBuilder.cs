@@ -507,7 +507,7 @@ namespace BelroRen.MSSQLDataMask
                     {
                         defaultLastFile = Settings.Default.LastOpenMaskFile;
                     }
-                    else if (File.Exists(Settings.Default.DefaultSaveFolder + "\\*.*"))
+                    else if (Directory.Exists(Settings.Default.DefaultSaveFolder))
                     {
                         defaultLastFile = Settings.Default.DefaultSaveFolder + "\\" + "Mask1.msk";
                     }

@@ -1586,30 +1586,25 @@ namespace BelroRen.MSSQLDataMask
                 case "Transform: Numeric Variance...":
                     var s = TableColumnMaskParameter;  //pure number
                     // The stored parameter is a fraction, such as "0.05" for the "5.0%   (1.05x)"
-                    // item. Adding 1 gives 1.05, so the search text "(1.05x)" matches the
-                    // multiplier shown in the list item.
-                    s = "(" + (Convert.ToDecimal(s) + 1).ToString() + "x)";  //turn to numeric variance so we can search for the correct item in the list of variances
+                    // item, so the item whose percent divided by 100 equals it is the one chosen.
                     // This searches the combo items filled by the paint call that ran when
-                    // lstMaskType.Text was set above. The first item containing the text wins. If
-                    // nothing matches, nothing is selected.
-                    for (int ix = 0; ix < cmbComboBox1.Items.Count; ix++) { if (cmbComboBox1.Items[ix].ToString().Contains(s)) { cmbComboBox1.SelectedIndex = ix; break; } }
+                    // lstMaskType.Text was set above. If nothing matches, nothing is selected.
+                    for (int ix = 0; ix < cmbComboBox1.Items.Count; ix++) { if (Convert.ToDecimal(cmbComboBox1.Items[ix].ToString().Split('%')[0]) / 100 == Convert.ToDecimal(s)) { cmbComboBox1.SelectedIndex = ix; break; } }
                     break;
                 case "Transform: Date Variance...":
-                    // A stored "30" becomes "30 days". The first item that contains it is
-                    // selected. List order matters because "0 days" is also a substring of "30
-                    // days" and "60 days", and "0 days" comes first.
-                    var s2 = TableColumnMaskParameter + " days";  //turn to date variance so we can search for the correct item in the list of variances
-                    for (int ix = 0; ix < cmbComboBox1.Items.Count; ix++) { if (cmbComboBox1.Items[ix].ToString().Contains(s2)) { cmbComboBox1.SelectedIndex = ix; break; } }
+                    // A stored "30" selects the item whose leading number is 30, "30 days   (1
+                    // month)", the same number cmdAccept_Click took from it.
+                    var s2 = TableColumnMaskParameter;
+                    for (int ix = 0; ix < cmbComboBox1.Items.Count; ix++) { if (cmbComboBox1.Items[ix].ToString().Split(' ')[0] == s2) { cmbComboBox1.SelectedIndex = ix; break; } }
                     break;
                 case "Transform: DateTime Variance...":
                     // Stored as "<days>|<minutes>", both plain numbers, as written by
                     // cmdAccept_Click. The split must yield two parts, or indexing [1] throws.
                     var s3 = TableColumnMaskParameter.Split('|');  // {vardays}|{min} pure numbers...need to translate them to their corpus item for viz
-                    s3[0] = s3[0] + " days";
                     // " min" matches the minute items by substring, so "60 min" finds "60 minutes
                     // (1 hour)". The first match in list order wins.
                     s3[1] = s3[1] + " min";
-                    for (int ix = 0; ix < cmbComboBox1.Items.Count; ix++) { if (cmbComboBox1.Items[ix].ToString().Contains(s3[0])) { cmbComboBox1.SelectedIndex = ix; break; } }
+                    for (int ix = 0; ix < cmbComboBox1.Items.Count; ix++) { if (cmbComboBox1.Items[ix].ToString().Split(' ')[0] == s3[0]) { cmbComboBox1.SelectedIndex = ix; break; } }
                     for (int ix = 0; ix < cmbComboBox2.Items.Count; ix++) { if (cmbComboBox2.Items[ix].ToString().Contains(s3[1])) { cmbComboBox2.SelectedIndex = ix; break; } }
                     break;
                 default:

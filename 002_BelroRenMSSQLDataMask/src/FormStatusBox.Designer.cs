@@ -22,6 +22,7 @@ namespace BelroRen.MSSQLDataMask
             this.txtStatus = new System.Windows.Forms.TextBox();
             this.btnCancel = new System.Windows.Forms.Button();
             this.btnOk = new System.Windows.Forms.Button();
+            this.progressStatus = new System.Windows.Forms.ProgressBar();
             this.SuspendLayout();
             // 
             // lblCaption
@@ -65,6 +66,13 @@ namespace BelroRen.MSSQLDataMask
             this.btnOk.UseVisualStyleBackColor = true;
             this.btnOk.Click += new System.EventHandler(this.btnOk_Click);
             // 
+            // progressStatus
+            // 
+            this.progressStatus.Location = new System.Drawing.Point(15, 260);
+            this.progressStatus.Name = "progressStatus";
+            this.progressStatus.Size = new System.Drawing.Size(310, 23);
+            this.progressStatus.TabIndex = 4;
+            // 
             // FormStatusBox
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
@@ -72,6 +80,7 @@ namespace BelroRen.MSSQLDataMask
             this.AutoSize = true;
             this.ClientSize = new System.Drawing.Size(504, 295);
             this.ControlBox = false;
+            this.Controls.Add(this.progressStatus);
             this.Controls.Add(this.btnOk);
             this.Controls.Add(this.btnCancel);
             this.Controls.Add(this.txtStatus);
@@ -95,5 +104,6 @@ namespace BelroRen.MSSQLDataMask
         public System.Windows.Forms.TextBox txtStatus;
         private System.Windows.Forms.Button btnCancel;
         private System.Windows.Forms.Button btnOk;
+        private System.Windows.Forms.ProgressBar progressStatus;
     }
 }

@@ -23,6 +23,23 @@ namespace BelroRen.MSSQLDataMask
         {
             set { this.Text = value; }
         }
+
+        /// <summary>
+        /// The share of the work done, 0 to 100, shown on the progress bar.
+        /// </summary>
+        public int StatusValue
+        {
+            set
+            {
+                progressStatus.Value = value;
+                progressStatus.Refresh();
+            }
+        }
+
+        /// <summary>
+        /// The Name of the form that opened this box.
+        /// </summary>
+        public string ParentFormName { get; set; }
         #endregion
 
         #region Public Methods

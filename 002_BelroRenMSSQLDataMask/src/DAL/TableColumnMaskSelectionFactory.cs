@@ -18,7 +18,7 @@ namespace BelroRen.MSSQLDataMask.DAL
 
             DataTable objTableCheckMasks = null;
             objTableCheckMasks = new DataTable("TablesColumnsMasks");
-            objTableCheckMasks.Columns.Add("K", System.Type.GetType("System.Byte[]"));
+            objTableCheckMasks.Columns.Add("K", typeof(System.Drawing.Bitmap));
             objTableCheckMasks.Columns.Add("ConstraintType", System.Type.GetType("System.String"));
             objTableCheckMasks.Columns.Add("TableName", System.Type.GetType("System.String"));
             objTableCheckMasks.Columns.Add("ColumnName", System.Type.GetType("System.String"));
@@ -26,7 +26,7 @@ namespace BelroRen.MSSQLDataMask.DAL
             objTableCheckMasks.Columns.Add("MaxCharacterLength", System.Type.GetType("System.Int32"));
             objTableCheckMasks.Columns.Add("AllowNulls", System.Type.GetType("System.Boolean"));
             objTableCheckMasks.Columns.Add("ColumnMaskType", System.Type.GetType("System.String"));
-            objTableCheckMasks.Columns.Add("ColumnMaskTypeDropButton", System.Type.GetType("System.Byte[]"));
+            objTableCheckMasks.Columns.Add("ColumnMaskTypeDropButton", typeof(System.Drawing.Bitmap));
             objTableCheckMasks.Columns.Add("ColumnMaskParameter", System.Type.GetType("System.String"));
 
             objDataSet.Tables.Add(objTableCheckMasks);

@@ -1,0 +1,32 @@
+using System.Data;
+using BelroRen.MSSQLDataMask.ColumnMask;
+using Xunit;
+
+namespace BelroRen.Tests.DataMask
+{
+    /// <summary>
+    /// The Script masks job: the masks chosen in the grid become one T-SQL script.
+    /// </summary>
+    public class ScriptMasksTests
+    {
+        [Fact]
+        public void ScriptColumnMasks_WritesOneNumberedBlockPerChosenMask()
+        {
+            DataSet masks = MaskData.Create();
+            MaskData.AddColumn(masks, "dbo.Customer", "LastName", "varchar", 20, "Scrub: Fixed String...", "O'Hara");
+            MaskData.AddColumn(masks, "dbo.Customer", "Notes", "varchar", 200, "", "");
+            MaskData.AddColumn(masks, "dbo.Customer", "Balance", "money", null, "Substitute: Random Number...", "10|99");
+
+            string script = new ColumnMasks(masks).ScriptColumnMasks();
+
+            Assert.StartsWith("/*----", script);
+            int first = script.IndexOf("Mask #1: [dbo].[Customer].[LastName]");
+            int second = script.IndexOf("Mask #2: [dbo].[Customer].[Balance]");
+            Assert.True(first > 0 && second > first);
+            Assert.DoesNotContain("Mask #3", script);
+            Assert.DoesNotContain("[Notes]", script);
+            Assert.Contains("UPDATE [dbo].[Customer] \r\nSET [LastName] = LEFT('O''Hara', 20)", script);
+            Assert.Contains("SET [Balance]  = 10 + FLOOR((CAST(ABS(CHECKSUM(NEWID())) AS FLOAT) / 2147483648) * (99 - 10))", script);
+        }
+    }
+}
