@@ -272,11 +272,11 @@ namespace BelroRen.MSSQLSchemaDiff
             // A side icon is used only for an object with no equal or unequal rows whose matching
             // filter is on. HasMissingLefts gives SchemaRight, and HasMissingRights gives
             // SchemaLeft.
-            if (_FiltersApplied.ShowMissingRight && dataRow["HasMissingLefts"].ToString().Equals("1") && !dataRow["HasEquals"].ToString().Equals("1") && !dataRow["HasUnequals"].ToString().Equals("1"))
+            if (_FiltersApplied.ShowMissingLeft && dataRow["HasMissingLefts"].ToString().Equals("1") && !dataRow["HasEquals"].ToString().Equals("1") && !dataRow["HasUnequals"].ToString().Equals("1"))
             {
                 imageKey = "SchemaRight.ico";
             }
-            else if (_FiltersApplied.ShowMissingLeft && dataRow["HasMissingRights"].ToString().Equals("1") && !dataRow["HasEquals"].ToString().Equals("1") && !dataRow["HasUnequals"].ToString().Equals("1"))
+            else if (_FiltersApplied.ShowMissingRight && dataRow["HasMissingRights"].ToString().Equals("1") && !dataRow["HasEquals"].ToString().Equals("1") && !dataRow["HasUnequals"].ToString().Equals("1"))
             {
                 imageKey = "SchemaLeft.ico";
             }
@@ -287,7 +287,7 @@ namespace BelroRen.MSSQLSchemaDiff
             short increaseParentLevels = 0;
             // Red means the object itself has a difference under an enabled filter. Firebrick
             // means only one of its children has one.
-            if ((_FiltersApplied.ShowUnequal && dataRow["HasUnequals"].ToString().Equals("1")) || (_FiltersApplied.ShowMissingRight && dataRow["HasMissingRights"].ToString().Equals("1")) || (_FiltersApplied.ShowMissingRight && dataRow["HasMissingLefts"].ToString().Equals("1")))
+            if ((_FiltersApplied.ShowUnequal && dataRow["HasUnequals"].ToString().Equals("1")) || (_FiltersApplied.ShowMissingRight && dataRow["HasMissingRights"].ToString().Equals("1")) || (_FiltersApplied.ShowMissingLeft && dataRow["HasMissingLefts"].ToString().Equals("1")))
             {
                 nodeFolder.ForeColor = System.Drawing.Color.Red;
                 increaseParentLevels = 2;

@@ -101,7 +101,7 @@ namespace BelroRen.MSSQLSchemaDiff.Forms
             // 
             this.ImageListForTree.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("ImageListForTree.ImageStream")));
             this.ImageListForTree.TransparentColor = System.Drawing.Color.Transparent;
-            this.ImageListForTree.Images.SetKeyName(0, "ObjectFolder.ico");
+            this.ImageListForTree.Images.SetKeyName(0, "ObjectFolders.ico");
             this.ImageListForTree.Images.SetKeyName(1, "ObjectColumns.ico");
             this.ImageListForTree.Images.SetKeyName(2, "ObjectForeignKeys.ico");
             this.ImageListForTree.Images.SetKeyName(3, "ObjectFunctions.ico");

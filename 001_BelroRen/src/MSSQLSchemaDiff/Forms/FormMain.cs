@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using System.Threading;
 using BelroRen.DiffViewer.Forms;
+using BelroRen.MSSQLDataMask;
 
 namespace BelroRen.MSSQLSchemaDiff.Forms
 {
@@ -1400,6 +1401,9 @@ namespace BelroRen.MSSQLSchemaDiff.Forms
             {
                 TreeSchemaObjects.FilteredDiffTable = _FilteredView.CreateFilteredDataTable(_DataSetSchemaObjects.Tables["SchemaDiff"]);
                 TreeSchemaObjects.FiltersApplied = _FilteredView;
+                // Mono keeps SelectedNode through Nodes.Clear(); dropping it here makes the root
+                // selection below reload the grid, as on Windows.
+                ObjectTree.SelectedNode = null;
                 TreeSchemaObjects.LoadTreeWithTables(ref ObjectTree);
             }
 

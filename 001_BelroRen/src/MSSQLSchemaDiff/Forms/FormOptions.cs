@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using BelroRen.MSSQLSchemaDiff.Helpers;
 
 namespace BelroRen.MSSQLSchemaDiff.Forms
 {

@@ -58,7 +58,7 @@ namespace BelroRen.MSSQLSchemaDiff.Forms
 
       public string LeftServerName
       {
-         get { return _LeftServerNameField; }
+         get { return cmbLeftServerName.Text; }
          set { 
             _LeftServerNameField = value;
             cmbLeftServerName.Text = value;
@@ -66,7 +66,7 @@ namespace BelroRen.MSSQLSchemaDiff.Forms
       }
       public string RightServerName
       {
-         get { return _RightServerNameField; }
+         get { return cmbRightServerName.Text; }
          set
          {
             _RightServerNameField = value;
