@@ -19,5 +19,5 @@ for _ in $(seq 1 100); do
 done
 
 packages=$(dotnet nuget locals global-packages -l | sed 's/^[^:]*: *//')
-MONO_IOMAP=all xvfb-run -a mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
+MONO_IOMAP=all timeout 1200 xvfb-run -a mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
     tests/MSSQL.Tests/bin/Release/net48/MSSQL.Tests.dll

@@ -1,5 +1,7 @@
 using System.Data;
+using System.Linq;
 using BelroRen.MSSQLDataMask.ColumnMask;
+using BelroRen.MSSQLDataMask.DAL;
 using Xunit;
 
 namespace BelroRen.Tests.DataMask
@@ -12,10 +14,13 @@ namespace BelroRen.Tests.DataMask
         [Fact]
         public void ScriptColumnMasks_WritesOneNumberedBlockPerChosenMask()
         {
-            DataSet masks = MaskData.Create();
-            MaskData.AddColumn(masks, "dbo.Customer", "LastName", "varchar", 20, "Scrub: Fixed String...", "O'Hara");
-            MaskData.AddColumn(masks, "dbo.Customer", "Notes", "varchar", 200, "", "");
-            MaskData.AddColumn(masks, "dbo.Customer", "Balance", "money", null, "Substitute: Random Number...", "10|99");
+            DataSet masks = TableColumnMaskSelectionFactory.CreateTableColumnMaskSelection(TestServer.CreateDatabase(
+                "CREATE TABLE dbo.Customer (LastName varchar(20) NULL, Notes varchar(200) NULL, Balance money NULL);"));
+            DataRow[] rows = masks.Tables["TablesColumnsMasks"].Rows.Cast<DataRow>().ToArray();
+            rows[0]["ColumnMaskType"] = "Scrub: Fixed String...";
+            rows[0]["ColumnMaskParameter"] = "O'Hara";
+            rows[2]["ColumnMaskType"] = "Substitute: Random Number...";
+            rows[2]["ColumnMaskParameter"] = "10|99";
 
             string script = new ColumnMasks(masks).ScriptColumnMasks();
 
