@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using System.Text.RegularExpressions;
 
 namespace BelroRen.Tests
 {
@@ -32,13 +33,19 @@ namespace BelroRen.Tests
             return connectionString;
         }
 
+        /// <summary>Runs the batches of a script, which are separated by GO lines.</summary>
         public static void Execute(string connectionString, string sql)
         {
             using (SqlConnection connection = new SqlConnection(connectionString))
-            using (SqlCommand command = new SqlCommand(sql, connection))
             {
                 connection.Open();
-                command.ExecuteNonQuery();
+                foreach (string batch in Regex.Split(sql, @"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase))
+                {
+                    if (batch.Trim() != "")
+                    {
+                        new SqlCommand(batch, connection).ExecuteNonQuery();
+                    }
+                }
             }
         }
 
