@@ -95,5 +95,19 @@ namespace BelroRen.MSSQLDataMask
             // Hide keeps the form object alive so it can be shown again.
             this.Hide();
         }
+
+        /// <summary>
+        /// Hiding a modal box ends its ShowDialog with Cancel, as on Windows. Mono re-enables the
+        /// forms that ShowDialog disabled only once the dialog has a result, so without one the
+        /// owner would stay disabled.
+        /// </summary>
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            if (!this.Visible && this.Modal && this.DialogResult == DialogResult.None)
+            {
+                this.DialogResult = DialogResult.Cancel;
+            }
+            base.OnVisibleChanged(e);
+        }
     }
 }

@@ -94,16 +94,20 @@ namespace BelroRen.Tests.DataMask
             Builder builder = new Builder(db);
             builder.SetMask("dbo.People", "Name", "Scrub: Null", "");
             builder.SetMask("dbo.People", "Age", "Scrub: 0", "");
+            builder.Show();
 
             using (DialogAnswers answers = new DialogAnswers())
             {
                 builder.Click("ButtonExecuteMask_Click");
 
+                // The status box's Ok gives the main window back.
+                Assert.True(builder.Enabled);
                 Assert.Equal(2, answers.Messages.Count);
                 Assert.StartsWith("WARNING: MSSQL.DataMask is intended", answers.Messages[0]);
                 Assert.Equal("Processing is complete.", answers.Messages[1]);
                 Assert.Contains("Field Mask #2 of 2:  [[dbo].[People]].[Age]", answers.StatusText);
             }
+            builder.Close();
             foreach (DataRow row in TestServer.Query(db, "SELECT Name, Age FROM dbo.People").Rows)
             {
                 Assert.Equal(DBNull.Value, row["Name"]);
