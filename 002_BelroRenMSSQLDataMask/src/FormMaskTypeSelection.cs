@@ -783,8 +783,8 @@ namespace BelroRen.MSSQLDataMask
 
 
         /// <summary>
-        /// Each label carries the multiplier in "(n.nnx)" form. PaintForm searches for that text,
-        /// so the label format must stay in step with it.
+        /// Each label starts with the percent before '%', which cmdAccept_Click stores as a fraction
+        /// and PaintForm compares with, so the label format must stay in step with both.
         /// </summary>
         private List<string> ListNumericVariances()
         {
@@ -811,8 +811,8 @@ namespace BelroRen.MSSQLDataMask
         }
 
         /// <summary>
-        /// The leading number followed by " day" or " days" is what cmdAccept_Click stores and
-        /// PaintForm searches for.
+        /// The leading number, before the first space, is what cmdAccept_Click stores and PaintForm
+        /// compares with.
         /// </summary>
         private List<string> ListVarianceDays()
         {

@@ -175,7 +175,13 @@ namespace MssqlServer.Engine
         /// <summary>CREATE UNIQUE INDEX: the rows already there must not repeat a key (1505).</summary>
         public static void CheckUniqueIndex(TableObject t, IndexDef index)
         {
-            List<int> cols = Indexes(t, index.Columns);
+            CheckNoDuplicateKey(t, index.Columns, index.Name);
+        }
+
+        /// <summary>A unique index or key over rows already in the table finds no key twice (1505).</summary>
+        private static void CheckNoDuplicateKey(TableObject t, List<ColumnDef> columns, string indexName)
+        {
+            List<int> cols = Indexes(t, columns);
             HashSet<Key> keys = new HashSet<Key>();
             foreach (object[] r in t.Rows)
             {
@@ -183,7 +189,7 @@ namespace MssqlServer.Engine
                 if (!keys.Add(key))
                 {
                     throw new SqlError(1505, "The CREATE UNIQUE INDEX statement terminated because a duplicate key was found for the object name '" + t.QualifiedName
-                        + "' and the index name '" + index.Name + "'. The duplicate key value is (" + key.Text(t, cols) + ").");
+                        + "' and the index name '" + indexName + "'. The duplicate key value is (" + key.Text(t, cols) + ").");
                 }
             }
         }
@@ -211,17 +217,7 @@ namespace MssqlServer.Engine
         {
             if (c.Kind == ConstraintKind.PrimaryKey || c.Kind == ConstraintKind.Unique)
             {
-                List<int> cols = Indexes(t, c.Columns);
-                HashSet<Key> keys = new HashSet<Key>();
-                foreach (object[] r in t.Rows)
-                {
-                    Key key = new Key(r, cols);
-                    if (!keys.Add(key))
-                    {
-                        throw new SqlError(1505, "The CREATE UNIQUE INDEX statement terminated because a duplicate key was found for the object name '" + t.QualifiedName
-                            + "' and the index name '" + c.Name + "'. The duplicate key value is (" + key.Text(t, cols) + ").");
-                    }
-                }
+                CheckNoDuplicateKey(t, c.Columns, c.Name);
             }
             else if (c.Kind == ConstraintKind.Check && checkExisting)
             {
