@@ -1280,8 +1280,8 @@ namespace BelroRen.MSSQLDataMask
                         if (this.IsStringValueValid(ComboBox1Value, LabelComboBox1Value))
                         {
                             // "5.0%   (1.05x)" splits into "5.0" at the percent sign. Dividing by
-                            // 100 stores "0.05", which PaintForm turns back into the "(1.05x)"
-                            // search text.
+                            // 100 stores "0.05"; PaintForm selects the item whose percent divided
+                            // by 100 equals it.
                             var ss = ComboBox1Value.Split('%');  //send just pure number without % sign
                             double DefaultDouble = System.Convert.ToDouble(ss[0])/100.0;
                             this.TableColumnMaskParameter = DefaultDouble.ToString();
@@ -1292,7 +1292,7 @@ namespace BelroRen.MSSQLDataMask
                         if (this.IsStringValueValid(ComboBox1Value, LabelComboBox1Value))
                         {
                             // "30 days   (1 month)" becomes "30". Only the leading number is
-                            // stored, and PaintForm appends " days" to find the item again.
+                            // stored, and PaintForm selects the item whose leading number it is.
                             var ss = ComboBox1Value.Split(' ');  //send just pure number without any characters (i.e. days)
                             this.TableColumnMaskParameter = ss[0];
                             VerificationError = false;

@@ -72,6 +72,7 @@ namespace BelroRen.MSSQLDataMask
             this.progressStatus.Name = "progressStatus";
             this.progressStatus.Size = new System.Drawing.Size(310, 23);
             this.progressStatus.TabIndex = 4;
+            this.progressStatus.Visible = false;
             // 
             // FormStatusBox
             // 

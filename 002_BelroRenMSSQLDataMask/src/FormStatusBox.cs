@@ -25,12 +25,14 @@ namespace BelroRen.MSSQLDataMask
         }
 
         /// <summary>
-        /// The share of the work done, 0 to 100, shown on the progress bar.
+        /// The share of the work done, 0 to 100, shown on the progress bar. The bar stays hidden
+        /// until this is first set.
         /// </summary>
         public int StatusValue
         {
             set
             {
+                progressStatus.Visible = true;
                 progressStatus.Value = value;
                 progressStatus.Refresh();
             }

@@ -269,7 +269,7 @@ namespace BelroRen.MSSQLDataMask.ColumnMask
                             {
                                 status.txtStatus.Text = status.txtStatus.Text
                                                         + "Field Mask #" + CurrentMask.ToString() + " of " + TotalMasks.ToString()
-                                                        + ":  [" + cm.TableName + "].[" + cm.ColumnName + "]\r\n";
+                                                        + ":  " + cm.TableName + ".[" + cm.ColumnName + "]\r\n";
                             }));
                         }
                         // Each mask is one UPDATE over the whole column, and it runs to completion

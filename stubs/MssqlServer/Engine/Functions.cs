@@ -23,6 +23,12 @@ namespace MssqlServer.Engine
                 case "GETDATE":
                     Arity(name, n, 0);
                     return Fn(TypeInfo.DateTime, a => Conv.RoundDateTime(DateTime.Now), false);
+                case "DB_NAME":
+                {
+                    Arity(name, n, 0);
+                    string database = x.Db.Name;
+                    return Fn(TypeInfo.NVarChar(128), a => database, false, false);
+                }
                 case "CHECKSUM":
                 {
                     Expr[] args = ps.Select(Bind).ToArray();

@@ -105,7 +105,7 @@ namespace BelroRen.Tests.DataMask
                 Assert.Equal(2, answers.Messages.Count);
                 Assert.StartsWith("WARNING: MSSQL.DataMask is intended", answers.Messages[0]);
                 Assert.Equal("Processing is complete.", answers.Messages[1]);
-                Assert.Contains("Field Mask #2 of 2:  [[dbo].[People]].[Age]", answers.StatusText);
+                Assert.Contains("Field Mask #2 of 2:  [dbo].[People].[Age]", answers.StatusText);
             }
             builder.Close();
             foreach (DataRow row in TestServer.Query(db, "SELECT Name, Age FROM dbo.People").Rows)
