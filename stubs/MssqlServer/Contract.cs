@@ -83,15 +83,6 @@ namespace MssqlServer
         public string NewDatabase;
     }
 
-    public sealed class RpcParameter
-    {
-        /// <summary>With its leading '@', or empty for a positional parameter.</summary>
-        public string Name;
-        public SqlType Type;
-        public object Value;
-        public bool IsOutput;
-    }
-
     /// <summary>One client connection's state; the engine keeps what it needs in it.</summary>
     public abstract class Session
     {
@@ -117,7 +108,7 @@ namespace MssqlServer
         /// <summary>Runs an SQL batch. Errors come back as ErrorItem, never as exceptions.</summary>
         IReadOnlyList<BatchItem> ExecuteBatch(Session session, string sql);
 
-        /// <summary>Runs a remote procedure call such as sp_databases or sp_executesql.</summary>
-        IReadOnlyList<BatchItem> ExecuteRpc(Session session, string procedureName, IReadOnlyList<RpcParameter> parameters);
+        /// <summary>Runs a remote procedure call without parameters: sp_databases.</summary>
+        IReadOnlyList<BatchItem> ExecuteRpc(Session session, string procedureName);
     }
 }

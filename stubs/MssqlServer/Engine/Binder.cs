@@ -33,7 +33,6 @@ namespace MssqlServer.Engine
         public TableObject Table;
         public SystemView View;
         public SelectPlan Derived;
-        public Database Database;
     }
 
     internal sealed class AggSpec
@@ -220,7 +219,7 @@ namespace MssqlServer.Engine
             };
         }
 
-        /// <summary>Whether a qualifier (alias, table, schema.table, db.schema.table) names a source.</summary>
+        /// <summary>Whether a qualifier (alias, table, schema.table) names a source.</summary>
         public static bool Matches(Source s, IList<string> qualifier)
         {
             if (!qualifier[qualifier.Count - 1].Equals(s.ExposedName, StringComparison.OrdinalIgnoreCase))
@@ -233,8 +232,6 @@ namespace MssqlServer.Engine
                 if (schema.Length > 0 && !schema.Equals(s.SchemaName, StringComparison.OrdinalIgnoreCase))
                     return false;
             }
-            if (qualifier.Count >= 3 && s.Database != null && !qualifier[qualifier.Count - 3].Equals(s.Database.Name, StringComparison.OrdinalIgnoreCase))
-                return false;
             return true;
         }
 

@@ -54,7 +54,6 @@ namespace MssqlServer.Engine
     {
         public int SchemaId;
         public string Name;
-        public int PrincipalId = 1;
     }
 
     /// <summary>
@@ -70,7 +69,6 @@ namespace MssqlServer.Engine
         public string DefaultSchema;
         public int? OwningPrincipalId;
         public bool IsFixedRole;
-        public DateTime CreateDate = DateTime.Now;
 
         public string TypeDesc
         {
@@ -97,7 +95,6 @@ namespace MssqlServer.Engine
 
         public string Name { get; }
         public int DatabaseId { get; }
-        public DateTime CreateDate { get; } = DateTime.Now;
         public List<SchemaInfo> Schemas { get; } = new List<SchemaInfo>();
 
         public Database(string name, int id)
@@ -106,22 +103,22 @@ namespace MssqlServer.Engine
             DatabaseId = id;
             nextObjectId = id == 2 ? -1000000 : 245575913 + id * 1000;
             Schemas.Add(new SchemaInfo { SchemaId = 1, Name = "dbo" });
-            Schemas.Add(new SchemaInfo { SchemaId = 2, Name = "guest", PrincipalId = 2 });
-            Schemas.Add(new SchemaInfo { SchemaId = 3, Name = "INFORMATION_SCHEMA", PrincipalId = 3 });
-            Schemas.Add(new SchemaInfo { SchemaId = 4, Name = "sys", PrincipalId = 4 });
-            Principals.Add(new PrincipalInfo { PrincipalId = 0, Name = "public", Type = "R", OwningPrincipalId = 1, CreateDate = CreateDate });
-            Principals.Add(new PrincipalInfo { PrincipalId = 1, Name = "dbo", Type = "S", DefaultSchema = "dbo", CreateDate = CreateDate });
-            Principals.Add(new PrincipalInfo { PrincipalId = 2, Name = "guest", Type = "S", DefaultSchema = "guest", CreateDate = CreateDate });
-            Principals.Add(new PrincipalInfo { PrincipalId = 3, Name = "INFORMATION_SCHEMA", Type = "S", CreateDate = CreateDate });
-            Principals.Add(new PrincipalInfo { PrincipalId = 4, Name = "sys", Type = "S", CreateDate = CreateDate });
+            Schemas.Add(new SchemaInfo { SchemaId = 2, Name = "guest" });
+            Schemas.Add(new SchemaInfo { SchemaId = 3, Name = "INFORMATION_SCHEMA" });
+            Schemas.Add(new SchemaInfo { SchemaId = 4, Name = "sys" });
+            Principals.Add(new PrincipalInfo { PrincipalId = 0, Name = "public", Type = "R", OwningPrincipalId = 1 });
+            Principals.Add(new PrincipalInfo { PrincipalId = 1, Name = "dbo", Type = "S", DefaultSchema = "dbo" });
+            Principals.Add(new PrincipalInfo { PrincipalId = 2, Name = "guest", Type = "S", DefaultSchema = "guest" });
+            Principals.Add(new PrincipalInfo { PrincipalId = 3, Name = "INFORMATION_SCHEMA", Type = "S" });
+            Principals.Add(new PrincipalInfo { PrincipalId = 4, Name = "sys", Type = "S" });
             // The fixed database roles, each with the schema of its name (as in every new database).
             string[] fixedRoles = { "db_owner", "db_accessadmin", "db_securityadmin", "db_ddladmin", null, "db_backupoperator", "db_datareader", "db_datawriter", "db_denydatareader", "db_denydatawriter" };
             for (int i = 0; i < fixedRoles.Length; i++)
             {
                 if (fixedRoles[i] == null)
                     continue;
-                Principals.Add(new PrincipalInfo { PrincipalId = 16384 + i, Name = fixedRoles[i], Type = "R", OwningPrincipalId = 1, IsFixedRole = true, CreateDate = CreateDate });
-                Schemas.Add(new SchemaInfo { SchemaId = 16384 + i, Name = fixedRoles[i], PrincipalId = 16384 + i });
+                Principals.Add(new PrincipalInfo { PrincipalId = 16384 + i, Name = fixedRoles[i], Type = "R", OwningPrincipalId = 1, IsFixedRole = true });
+                Schemas.Add(new SchemaInfo { SchemaId = 16384 + i, Name = fixedRoles[i] });
             }
         }
 
@@ -213,9 +210,6 @@ namespace MssqlServer.Engine
         public int ParentObjectId;
         /// <summary>sys.objects.type: U, PK, UQ, F, C, D, V, P, FN, IF, TF, TR, SN.</summary>
         public string TypeCode;
-        public DateTime CreateDate = DateTime.Now;
-        public DateTime ModifyDate = DateTime.Now;
-        public bool IsSystemNamed;
 
         /// <summary>sys.objects.type_desc for the type code.</summary>
         public string TypeDesc
@@ -376,7 +370,7 @@ namespace MssqlServer.Engine
 
     /// <summary>
     /// A constraint (sys.key_constraints, sys.foreign_keys, sys.check_constraints,
-    /// sys.default_constraints). Definition keeps the CHECK or DEFAULT text as SQL Server shows it.
+    /// sys.default_constraints). Definition keeps the CHECK or DEFAULT text as written.
     /// </summary>
     internal sealed class ConstraintObject : CatalogObject
     {

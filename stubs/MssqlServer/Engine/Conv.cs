@@ -409,15 +409,11 @@ namespace MssqlServer.Engine
 
         private const string TimePart = @"(?<h>\d{1,2})(:(?<mi>\d{1,2})(:(?<s>\d{1,2})([.:](?<f>\d{1,7}))?)?)?\s*(?<ap>[AaPp][Mm])?";
         private static readonly Regex IsoDate = new Regex(@"^(?<y>\d{4})-(?<m>\d{1,2})-(?<d>\d{1,2})([T ]\s*" + TimePart + ")?$");
-        private static readonly Regex CompactDate = new Regex(@"^(?<y>\d{4})(?<m>\d{2})(?<d>\d{2})(\s+" + TimePart + ")?$");
         private static readonly Regex MdyDate = new Regex(@"^(?<m>\d{1,2})[/.-](?<d>\d{1,2})[/.-](?<y>\d{4}|\d{2})(\s+" + TimePart + ")?$");
-        private static readonly Regex NamedDate = new Regex(@"^(?<mon>[A-Za-z]{3,9})\s+(?<d>\d{1,2}),?\s+(?<y>\d{4})(\s+" + TimePart + ")?$");
-        private static readonly Regex TimeOnly = new Regex("^" + TimePart + "$");
 
         /// <summary>
-        /// Reads a date as us_english with DATEFORMAT mdy does: yyyy-mm-dd, yyyymmdd,
-        /// mm/dd/yyyy, Mon dd yyyy, ISO 8601 with T, each with an optional time; a time alone is
-        /// on 1900-01-01; the empty string is 1900-01-01.
+        /// Reads a date as us_english with DATEFORMAT mdy does: yyyy-mm-dd (also ISO 8601 with T)
+        /// and mm/dd/yyyy, each with an optional time; the empty string is 1900-01-01.
         /// </summary>
         public static bool TryParseDate(string text, out DateTime result)
         {
@@ -427,33 +423,14 @@ namespace MssqlServer.Engine
                 return true;
             Match m = IsoDate.Match(s);
             if (!m.Success)
-                m = CompactDate.Match(s);
-            if (!m.Success)
                 m = MdyDate.Match(s);
             if (!m.Success)
-                m = NamedDate.Match(s);
-            int year = 1900, month = 1, day = 1;
-            if (m.Success)
-            {
-                year = int.Parse(m.Groups["y"].Value, Inv);
-                if (m.Groups["y"].Value.Length == 2)
-                    year += year < 50 ? 2000 : 1900;
-                day = int.Parse(m.Groups["d"].Value, Inv);
-                if (m.Groups["mon"].Success)
-                {
-                    month = Array.FindIndex(Months, x => m.Groups["mon"].Value.StartsWith(x, StringComparison.OrdinalIgnoreCase)) + 1;
-                    if (month == 0)
-                        return false;
-                }
-                else
-                    month = int.Parse(m.Groups["m"].Value, Inv);
-            }
-            else
-            {
-                m = TimeOnly.Match(s);
-                if (!m.Success || (!m.Groups["mi"].Success && !m.Groups["ap"].Success))
-                    return false;
-            }
+                return false;
+            int year = int.Parse(m.Groups["y"].Value, Inv);
+            if (m.Groups["y"].Value.Length == 2)
+                year += year < 50 ? 2000 : 1900;
+            int day = int.Parse(m.Groups["d"].Value, Inv);
+            int month = int.Parse(m.Groups["m"].Value, Inv);
             if (year < 1 || month < 1 || month > 12 || day < 1 || day > DateTime.DaysInMonth(year, month))
                 return false;
             double hour = 0, minute = 0, second = 0, fraction = 0;

@@ -266,7 +266,7 @@ namespace MssqlServer.Engine
                 case CheckConstraintDefinition ck:
                     co.Kind = ConstraintKind.Check;
                     co.CheckExpression = ck.CheckCondition;
-                    co.Definition = Deparser.Check(ck.CheckCondition);
+                    co.Definition = Deparser.Raw(ck.CheckCondition);
                     co.ParentColumn = column;
                     ColumnCollector collector = new ColumnCollector();
                     ck.CheckCondition.Accept(collector);
@@ -291,14 +291,13 @@ namespace MssqlServer.Engine
                     co.Columns.Add(target);
                     co.ParentColumn = target;
                     co.DefaultExpression = d.Expression;
-                    co.Definition = Deparser.Default(d.Expression);
+                    co.Definition = Deparser.Raw(d.Expression);
                     Binder.Implicit(new Binder(x, null).Bind(d.Expression), target.Type, ConvMode.Assign);
                     break;
                 default:
                     throw Binder.Unsupported(def);
             }
             co.TypeCode = ConstraintObject.TypeCodeOf(co.Kind);
-            co.IsSystemNamed = given == null;
             co.Name = given ?? GeneratedName(db, t, co);
             return co;
         }
@@ -377,7 +376,6 @@ namespace MssqlServer.Engine
             }
             CheckNames(t.Database, t, made);
             Attach(t.Database, t, made);
-            t.ModifyDate = DateTime.Now;
             x.Done(null);
         }
 
@@ -432,7 +430,6 @@ namespace MssqlServer.Engine
             if (index.IsUnique)
                 TableWriter.CheckUniqueIndex(t, index);
             t.Indexes.Add(index);
-            t.ModifyDate = DateTime.Now;
             x.Done(null);
         }
 

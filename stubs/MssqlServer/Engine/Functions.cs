@@ -336,13 +336,7 @@ namespace MssqlServer.Engine
 
         private static object HashBytes(string algorithm, byte[] data)
         {
-            switch (algorithm.Trim().ToUpperInvariant())
-            {
-                case "MD5": return MD5.HashData(data);
-                case "SHA":
-                case "SHA1": return SHA1.HashData(data);
-                default: return null;
-            }
+            return algorithm.Trim().Equals("MD5", StringComparison.OrdinalIgnoreCase) ? MD5.HashData(data) : null;
         }
 
         /// <summary>

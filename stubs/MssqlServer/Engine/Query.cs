@@ -46,7 +46,7 @@ namespace MssqlServer.Engine
                 }
                 return result;
             }
-            IEnumerable<object[]> stored = s.Table != null ? s.Table.Rows : s.View.Rows(x, s.Database);
+            IEnumerable<object[]> stored = s.Table != null ? s.Table.Rows : s.View.Rows(x, x.Db);
             foreach (object[] values in stored)
             {
                 Row r = NewRow(width, baseCount);
@@ -285,9 +285,6 @@ namespace MssqlServer.Engine
                     }
                     Cond on = new Binder(x, Scope).BindCond(j.SearchCondition);
                     return Join(left, right, j.QualifiedJoinType == QualifiedJoinType.LeftOuter, on);
-                case UnqualifiedJoin u when u.UnqualifiedJoinType == UnqualifiedJoinType.CrossJoin:
-                    FromNode a = BindTable(x, u.FirstTableReference);
-                    return Join(a, BindTable(x, u.SecondTableReference), false, null);
                 case JoinParenthesisTableReference p:
                     return BindTable(x, p.Join);
                 default:
@@ -361,19 +358,11 @@ namespace MssqlServer.Engine
                 if (s.Table == null)
                     throw SqlError.InvalidObject(written);
                 s.SchemaName = "dbo";
-                s.Database = x.Server.TempDb;
             }
             else
             {
                 Database db = x.Db;
-                if (name.DatabaseIdentifier != null && name.DatabaseIdentifier.Value.Length > 0)
-                {
-                    db = x.Server.Find(name.DatabaseIdentifier.Value);
-                    if (db == null)
-                        throw SqlError.InvalidObject(written);
-                }
                 string schema = name.SchemaIdentifier == null || name.SchemaIdentifier.Value.Length == 0 ? "dbo" : name.SchemaIdentifier.Value;
-                s.Database = db;
                 s.View = SystemViews.Find(schema, baseName);
                 if (s.View != null)
                     s.SchemaName = s.View.Schema;
@@ -432,16 +421,11 @@ namespace MssqlServer.Engine
             return s;
         }
 
-        /// <summary>
-        /// A view named in FROM: its query, bound in the view's database as when it was created,
-        /// under the view's column names.
-        /// </summary>
+        /// <summary>A view named in FROM: its query, under the view's column names.</summary>
         private static Source ViewSource(ExecContext x, ModuleObject view, string alias)
         {
-            Database current = x.Session.Current;
             List<CommonTableExpression> ctes = x.Ctes;
             SelectPlan inner;
-            x.Session.Current = view.Database;
             x.Ctes = new List<CommonTableExpression>();
             try
             {
@@ -449,14 +433,12 @@ namespace MssqlServer.Engine
             }
             finally
             {
-                x.Session.Current = current;
                 x.Ctes = ctes;
             }
             Source s = Derived(inner, view.Name, view.Columns.Select(c => new Identifier { Value = c.Name }).ToList());
             s.ExposedName = alias ?? view.Name;
             s.Aliased = alias != null;
             s.SchemaName = view.Schema.Name;
-            s.Database = view.Database;
             return s;
         }
 

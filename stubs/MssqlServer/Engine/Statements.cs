@@ -1,6 +1,6 @@
 // Stand-in for SQL Server: runs statements: CREATE DATABASE, USE, CREATE/ALTER/DROP TABLE,
 // CREATE INDEX/VIEW/PROCEDURE/FUNCTION/TRIGGER/SYNONYM/USER/ROLE, INSERT, UPDATE (also through
-// derived tables and joins), SELECT, DECLARE, SET, WHILE, BEGIN...END, EXEC and SET NOCOUNT.
+// derived tables and joins), SELECT, DECLARE, SET, WHILE, BEGIN...END and SET NOCOUNT.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,7 +12,6 @@ namespace MssqlServer.Engine
     internal sealed class ExecContext
     {
         public Server Server;
-        public SqlEngine Engine;
         public EngineSession Session;
         public readonly Dictionary<string, Variable> Variables = new Dictionary<string, Variable>(StringComparer.OrdinalIgnoreCase);
         public List<BatchItem> Output;
@@ -95,9 +94,6 @@ namespace MssqlServer.Engine
                     foreach (TSqlStatement inner in b.StatementList.Statements)
                         Execute(x, inner);
                     break;
-                case ExecuteStatement e:
-                    Exec(x, e);
-                    break;
                 case CreateIndexStatement ci:
                     CreateIndex(x, ci);
                     break;
@@ -133,7 +129,7 @@ namespace MssqlServer.Engine
 
         // ---- variables and control ---------------------------------------------------------
 
-        public static void Declare(ExecContext x, DeclareVariableStatement d)
+        private static void Declare(ExecContext x, DeclareVariableStatement d)
         {
             int position = 0;
             foreach (DeclareVariableElement e in d.Declarations)
@@ -165,21 +161,6 @@ namespace MssqlServer.Engine
             if (!x.Variables.TryGetValue(s.Variable.Name, out v))
                 throw new SqlError(137, "Must declare the scalar variable \"" + s.Variable.Name + "\".", 15, 2);
             v.Value = Binder.Implicit(new Binder(x, null).Bind(s.Expression), v.Type, ConvMode.Explicit).Eval(Row.Empty);
-        }
-
-        private static void Exec(ExecContext x, ExecuteStatement e)
-        {
-            ExecutableProcedureReference p = e.ExecuteSpecification.ExecutableEntity as ExecutableProcedureReference;
-            if (p == null || p.ProcedureReference.ProcedureReference == null)
-                throw Binder.Unsupported(e);
-            List<RpcParameter> parameters = new List<RpcParameter>();
-            Binder binder = new Binder(x, null);
-            foreach (ExecuteParameter ep in p.Parameters)
-            {
-                Expr value = binder.Bind(ep.ParameterValue);
-                parameters.Add(new RpcParameter { Name = ep.Variable == null ? "" : ep.Variable.Name, Type = value.Type, Value = value.Eval(Row.Empty), IsOutput = ep.IsOutput });
-            }
-            x.Engine.RunProcedure(x, Written(p.ProcedureReference.ProcedureReference.Name), parameters);
         }
 
         // ---- SELECT ------------------------------------------------------------------------

@@ -1,6 +1,6 @@
 // Stand-in for SQL Server: catalog views computed from the catalog at query time. Each view is a
-// named virtual table (schema, name, columns as SQL Server declares them, a row producer). The
-// INFORMATION_SCHEMA views are here, the sys views in SysViews.cs.
+// named virtual table (schema, name, the columns of SQL Server's view that the programs' queries
+// read, a row producer). The INFORMATION_SCHEMA views are here, the sys views in SysViews.cs.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -24,23 +24,14 @@ namespace MssqlServer.Engine
         static SystemViews()
         {
             Register("INFORMATION_SCHEMA", "COLUMNS", InformationSchemaColumns,
-                C("TABLE_CATALOG", Sysname), C("TABLE_SCHEMA", Sysname), C("TABLE_NAME", Sysname, false),
-                C("COLUMN_NAME", Sysname), C("ORDINAL_POSITION", TypeInfo.Int), C("COLUMN_DEFAULT", TypeInfo.NVarChar(4000)),
-                C("IS_NULLABLE", TypeInfo.VarChar(3)), C("DATA_TYPE", Sysname), C("CHARACTER_MAXIMUM_LENGTH", TypeInfo.Int),
-                C("CHARACTER_OCTET_LENGTH", TypeInfo.Int), C("NUMERIC_PRECISION", new SqlType(SqlKind.TinyInt)),
-                C("NUMERIC_PRECISION_RADIX", new SqlType(SqlKind.SmallInt)), C("NUMERIC_SCALE", TypeInfo.Int),
-                C("DATETIME_PRECISION", new SqlType(SqlKind.SmallInt)), C("CHARACTER_SET_CATALOG", Sysname),
-                C("CHARACTER_SET_SCHEMA", Sysname), C("CHARACTER_SET_NAME", Sysname), C("COLLATION_CATALOG", Sysname),
-                C("COLLATION_SCHEMA", Sysname), C("COLLATION_NAME", Sysname), C("DOMAIN_CATALOG", Sysname),
-                C("DOMAIN_SCHEMA", Sysname), C("DOMAIN_NAME", Sysname));
+                C("TABLE_SCHEMA", Sysname), C("TABLE_NAME", Sysname, false), C("COLUMN_NAME", Sysname),
+                C("ORDINAL_POSITION", TypeInfo.Int), C("IS_NULLABLE", TypeInfo.VarChar(3)), C("DATA_TYPE", Sysname),
+                C("CHARACTER_MAXIMUM_LENGTH", TypeInfo.Int));
             Register("INFORMATION_SCHEMA", "TABLE_CONSTRAINTS", TableConstraints,
-                C("CONSTRAINT_CATALOG", Sysname), C("CONSTRAINT_SCHEMA", Sysname), C("CONSTRAINT_NAME", Sysname, false),
-                C("TABLE_CATALOG", Sysname), C("TABLE_SCHEMA", Sysname), C("TABLE_NAME", Sysname, false),
-                C("CONSTRAINT_TYPE", TypeInfo.VarChar(11)), C("IS_DEFERRABLE", TypeInfo.VarChar(2), false),
-                C("INITIALLY_DEFERRED", TypeInfo.VarChar(2), false));
+                C("CONSTRAINT_NAME", Sysname, false), C("TABLE_SCHEMA", Sysname), C("TABLE_NAME", Sysname, false),
+                C("CONSTRAINT_TYPE", TypeInfo.VarChar(11)));
             Register("INFORMATION_SCHEMA", "CONSTRAINT_COLUMN_USAGE", ConstraintColumnUsage,
-                C("TABLE_CATALOG", Sysname), C("TABLE_SCHEMA", Sysname), C("TABLE_NAME", Sysname, false),
-                C("COLUMN_NAME", Sysname), C("CONSTRAINT_CATALOG", Sysname), C("CONSTRAINT_SCHEMA", Sysname),
+                C("TABLE_SCHEMA", Sysname), C("TABLE_NAME", Sysname, false), C("COLUMN_NAME", Sysname),
                 C("CONSTRAINT_NAME", Sysname, false));
             RegisterSys();
         }
@@ -78,42 +69,15 @@ namespace MssqlServer.Engine
             {
                 foreach (ColumnDef c in t.Value)
                 {
-                    SqlType ty = c.Type;
-                    SqlKind k = ty.Kind;
-                    object charMax = null, octets = null, precision = null, radix = null, scale = null, datetimePrecision = null, charset = null;
+                    SqlKind k = c.Type.Kind;
+                    object charMax = null;
                     if (k == SqlKind.Text)
-                    {
                         charMax = int.MaxValue;
-                        octets = int.MaxValue;
-                    }
                     else if (k == SqlKind.NText)
-                    {
                         charMax = 1073741823;
-                        octets = 2147483646;
-                    }
                     else if (TypeInfo.IsString(k) || TypeInfo.IsBinary(k))
-                    {
-                        charMax = ty.Length;
-                        octets = ty.Length < 0 ? -1 : TypeInfo.IsUnicode(k) ? ty.Length * 2 : ty.Length;
-                    }
-                    if (TypeInfo.IsString(k))
-                        charset = TypeInfo.IsUnicode(k) ? "UNICODE" : "iso_1";
-                    if (TypeInfo.IsNumber(k))
-                    {
-                        int p, s;
-                        TypeInfo.DecimalShape(ty, out p, out s);
-                        precision = (byte)(k == SqlKind.Real ? 24 : k == SqlKind.Float ? 53 : p);
-                        radix = (short)(TypeInfo.IsApprox(k) ? 2 : 10);
-                        scale = TypeInfo.IsApprox(k) ? null : (object)s;
-                    }
-                    if (TypeInfo.IsDate(k))
-                        datetimePrecision = (short)(k == SqlKind.DateTime ? 3 : 0);
-                    yield return new object[]
-                    {
-                        db.Name, t.Key.Schema.Name, t.Key.Name, c.Name, c.ColumnId, c.Default == null ? null : c.Default.Definition,
-                        c.Nullable ? "YES" : "NO", c.TypeName, charMax, octets, precision, radix, scale, datetimePrecision,
-                        null, null, charset, null, null, c.Collation, null, null, null
-                    };
+                        charMax = c.Type.Length;
+                    yield return new object[] { t.Key.Schema.Name, t.Key.Name, c.Name, c.ColumnId, c.Nullable ? "YES" : "NO", c.TypeName, charMax };
                 }
             }
         }
@@ -126,7 +90,7 @@ namespace MssqlServer.Engine
         private static IEnumerable<object[]> TableConstraints(ExecContext x, Database db)
         {
             foreach (ConstraintObject c in Constraints(db))
-                yield return new object[] { db.Name, c.Schema.Name, c.Name, db.Name, c.Table.Schema.Name, c.Table.Name, c.ConstraintType, "NO", "NO" };
+                yield return new object[] { c.Name, c.Table.Schema.Name, c.Table.Name, c.ConstraintType };
         }
 
         private static IEnumerable<object[]> ConstraintColumnUsage(ExecContext x, Database db)
@@ -134,7 +98,7 @@ namespace MssqlServer.Engine
             foreach (ConstraintObject c in Constraints(db))
             {
                 foreach (ColumnDef col in c.Columns)
-                    yield return new object[] { db.Name, c.Table.Schema.Name, c.Table.Name, col.Name, db.Name, c.Schema.Name, c.Name };
+                    yield return new object[] { c.Table.Schema.Name, c.Table.Name, col.Name, c.Name };
             }
         }
     }

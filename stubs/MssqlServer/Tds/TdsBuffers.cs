@@ -42,10 +42,6 @@ namespace MssqlServer.Tds
 
         public uint UInt() => BitConverter.ToUInt32(_data, Take(4));
 
-        public ulong ULong() => BitConverter.ToUInt64(_data, Take(8));
-
-        public byte[] Bytes(int count) => _data.AsSpan(Take(count), count).ToArray();
-
         /// <summary>UCS-2 text of the given number of characters.</summary>
         public string Chars(int count) => Encoding.Unicode.GetString(_data, Take(count * 2), count * 2);
 

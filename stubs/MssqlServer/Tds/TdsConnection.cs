@@ -92,10 +92,10 @@ namespace MssqlServer.Tds
                 }
                 else if (type == 0x03)
                 {
-                    foreach (var (name, parameters) in ReadRpc(payload))
+                    foreach (string name in ReadRpc(payload))
                     {
                         // Statements inside a procedure end with DONEINPROC; RETURNSTATUS and DONEPROC close it.
-                        bool error = WriteItems(w, Execute(() => _engine.ExecuteRpc(_session, name, parameters)), 0xFF);
+                        bool error = WriteItems(w, Execute(() => _engine.ExecuteRpc(_session, name)), 0xFF);
                         w.Byte(0x79);
                         w.Int(0);
                         Done(w, 0xFE, DoneMore | (error ? DoneError : 0), 0, null);
@@ -290,31 +290,23 @@ namespace MssqlServer.Tds
 
         // ---- Requests ----
 
-        private static List<(string, List<RpcParameter>)> ReadRpc(byte[] payload)
+        private static List<string> ReadRpc(byte[] payload)
         {
             var r = new TdsReader(payload);
             r.SkipAllHeaders();
-            var calls = new List<(string, List<RpcParameter>)>();
+            var calls = new List<string>();
             while (r.Remaining > 0)
             {
-                // A procedure name, or 0xFFFF and a well-known procedure id.
+                // A procedure name; a well-known procedure id (0xFFFF) is not supported.
                 int nameLength = r.UShort();
-                string name = nameLength != 0xFFFF ? r.Chars(nameLength) : r.UShort() switch
-                {
-                    10 => "sp_executesql",
-                    11 => "sp_prepare",
-                    12 => "sp_execute",
-                    13 => "sp_prepexec",
-                    15 => "sp_unprepare",
-                    var id => throw new NotSupportedException($"Procedure id {id} is not supported by the stand-in.")
-                };
+                string name = nameLength != 0xFFFF ? r.Chars(nameLength)
+                    : throw new NotSupportedException($"Procedure id {r.UShort()} is not supported by the stand-in.");
                 r.UShort(); // option flags
-                var parameters = new List<RpcParameter>();
-                while (r.Remaining > 0 && r.Peek() != 0xFF && r.Peek() != 0xFE)
+                if (r.Remaining > 0 && r.Peek() != 0xFF && r.Peek() != 0xFE)
                 {
-                    parameters.Add(ParameterReader.Read(r));
+                    throw new NotSupportedException($"Parameters of {name} are not supported by the stand-in.");
                 }
-                calls.Add((name, parameters));
+                calls.Add(name);
                 if (r.Remaining > 0)
                 {
                     r.Byte(); // batch separator
