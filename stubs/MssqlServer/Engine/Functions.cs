@@ -24,11 +24,8 @@ namespace MssqlServer.Engine
                     Arity(name, n, 0);
                     return Fn(TypeInfo.DateTime, a => Conv.RoundDateTime(DateTime.Now), false);
                 case "DB_NAME":
-                {
                     Arity(name, n, 0);
-                    string database = x.Db.Name;
-                    return Fn(TypeInfo.NVarChar(128), a => database, false, false);
-                }
+                    return new ConstExpr(x.Db.Name, TypeInfo.NVarChar(128));
                 case "CHECKSUM":
                 {
                     Expr[] args = ps.Select(Bind).ToArray();

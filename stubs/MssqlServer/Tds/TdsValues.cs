@@ -13,14 +13,14 @@ namespace MssqlServer.Tds
         /// <summary>SQL_Latin1_General_CP1_CI_AS.</summary>
         public static readonly byte[] Collation = { 0x09, 0x04, 0xD0, 0x00, 0x34 };
 
-        public static readonly DateTime SqlEpoch = new DateTime(1900, 1, 1);
+        private static readonly DateTime SqlEpoch = new DateTime(1900, 1, 1);
 
-        public static Encoding Ansi => Encoding.GetEncoding(1252);
+        private static Encoding Ansi => Encoding.GetEncoding(1252);
 
         private static readonly IFormatProvider Inv = CultureInfo.InvariantCulture;
 
         /// <summary>Kinds of fixed size: the nullable TDS type, its size and the NOT NULL type.</summary>
-        public static readonly Dictionary<SqlKind, (byte Type, int Size, byte NotNull)> Fixed = new()
+        private static readonly Dictionary<SqlKind, (byte Type, int Size, byte NotNull)> Fixed = new()
         {
             [SqlKind.Bit] = (0x68, 1, 0x32),
             [SqlKind.TinyInt] = (0x26, 1, 0x30),
