@@ -40,10 +40,11 @@ namespace BelroRen.Tests.SchemaDiff
             const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
             RichTextBox textBox = (RichTextBox)viewer.Controls.Find(side, true)[0];
             object document = typeof(TextBoxBase).GetField("document", Flags).GetValue(textBox);
+            MethodInfo getLine = document.GetType().GetMethod("GetLine", Flags, null, new[] { typeof(int) }, null);
             List<int> marked = new List<int>();
             for (int number = 1; number <= textBox.Lines.Length; number++)
             {
-                object line = document.GetType().GetMethod("GetLine", Flags, null, new[] { typeof(int) }, null).Invoke(document, new object[] { number });
+                object line = getLine.Invoke(document, new object[] { number });
                 for (object tag = line.GetType().GetField("tags", Flags).GetValue(line); tag != null; tag = tag.GetType().GetProperty("Next", Flags).GetValue(tag, null))
                 {
                     if (!((Color)tag.GetType().GetProperty("BackColor", Flags).GetValue(tag, null)).IsEmpty)
