@@ -15,7 +15,8 @@ namespace BelroRen.MSSQLDataMask
 
         #region Public Properties
         /// <summary>
-        /// Set only when the user confirms the cancel. This form never reads it.
+        /// Set when the user confirms the cancel, or by the caller when its work failed. This form
+        /// never reads it.
         /// </summary>
         public bool Cancel { get; set; }
 

@@ -40,10 +40,11 @@ namespace BelroRen.MSSQLSchemaDiff
             fullTable.DefaultView.RowFilter = strFilter;
             dtList = fullTable.DefaultView.ToTable();
 
-            // When equal rows are hidden, "(Exists)" rows of equal objects that have shown
-            // differences, or whose children do, are appended. This keeps their parent visible in
-            // the list. These rows land after the filtered rows, not next to their children.
-            if (!ShowEqual)
+            // When equal rows are hidden and another kind is shown, "(Exists)" rows of equal objects
+            // that have shown differences, or whose children do, are appended. This keeps their
+            // parent visible in the list. These rows land after the filtered rows, not next to
+            // their children. With no flag set every row has passed already.
+            if (!ShowEqual && (ShowUnequal || ShowMissingRight || ShowMissingLeft))
             {
                 strFilter =
                     (ShowUnequal ? "OR HasUnequals=1 OR ChildHasUnequals=1 " : "") +

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -22,6 +23,7 @@ namespace BelroRen.Tests.SchemaDiff
             public DataTable Diff;
             public TreeView Tree;
             public string Status;
+            public List<string> Messages;
         }
 
         /// <summary>The sample databases under new names, so every run has its own.</summary>
@@ -34,7 +36,7 @@ namespace BelroRen.Tests.SchemaDiff
             return new[] { TestServer.ConnectionString("Left" + suffix), TestServer.ConnectionString("Right" + suffix) };
         }
 
-        private static Comparison Compare(string left, string right)
+        private static Comparison Compare(string left, string right, FormMain form = null)
         {
             foreach (string option in new[] { "Tables", "Columns", "Indexes", "Keys", "Triggers", "Constraints", "Views", "Synonyms",
                                               "Programmability", "StoredProcedures", "Functions", "Security", "Users", "Roles", "Database" })
@@ -45,20 +47,20 @@ namespace BelroRen.Tests.SchemaDiff
             {
                 Settings.Default["Options_Ignore" + option] = "True";
             }
-            FormMain form = new FormMain();
+            form = form ?? new FormMain();
             form.LeftConnectionString = left;
             form.RightConnectionString = right;
             using (DialogAnswers answers = new DialogAnswers())
             {
                 typeof(FormMain).GetMethod("CompareDatabases", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(bool) }, null)
                     .Invoke(form, new object[] { true });
-                while (answers.StatusText == null)
+                // A failed comparison has shown its message by now and shows no result.
+                while (answers.StatusText == null && answers.Messages.Count == 0)
                 {
                     Application.DoEvents();
                 }
-                Assert.Empty(answers.Messages);
                 DataSet set = (DataSet)typeof(FormMain).GetField("_DataSetSchemaObjects", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-                return new Comparison { Diff = set.Tables["SchemaDiff"], Tree = (TreeView)form.Controls.Find("ObjectTree", true)[0], Status = answers.StatusText };
+                return new Comparison { Diff = set.Tables["SchemaDiff"], Tree = (TreeView)form.Controls.Find("ObjectTree", true)[0], Status = answers.StatusText, Messages = answers.Messages };
             }
         }
 
@@ -75,6 +77,7 @@ namespace BelroRen.Tests.SchemaDiff
 
             Comparison result = Compare(databases[0], databases[1]);
 
+            Assert.Empty(result.Messages);
             DataTable diff = result.Diff;
             Assert.Equal("==", Equivalence(diff, "", "Databases", "(Exists)"));
             Assert.Equal("==", Equivalence(diff, "", "dbo.Customer", "(Exists)"));
@@ -122,10 +125,28 @@ namespace BelroRen.Tests.SchemaDiff
 
             Comparison result = Compare(database, database);
 
+            Assert.Empty(result.Messages);
             Assert.Empty(result.Diff.Select("PropertyEquivalence <> '=='"));
             Assert.True(result.Diff.Rows.Count > 100);
             Assert.Contains("The two databases are IDENTICAL.", result.Status);
             Assert.Equal(System.Drawing.Color.Black, result.Tree.Nodes[0].ForeColor);
+        }
+    
+        [Fact]
+        public void Compare_ThatFails_ReportsTheErrorAndLeavesTheOldTreeUnselectable()
+        {
+            string[] databases = CreateSampleDatabases();
+            FormMain form = new FormMain();
+            TreeNode tables = Compare(databases[0], databases[1], form).Tree.Nodes[0].Nodes["Tables"];
+            string wrongPassword = databases[1].Replace(TestServer.Password, "wrong");
+
+            Comparison failed = Compare(databases[0], wrongPassword, form);
+
+            Assert.Contains("Login failed", failed.Messages.Single());
+            Assert.Null(failed.Diff);
+            Assert.Same(tables, failed.Tree.Nodes[0].Nodes["Tables"]);
+            failed.Tree.SelectedNode = tables;
+            Assert.NotSame(tables, failed.Tree.SelectedNode);
         }
     }
 }

@@ -101,6 +101,7 @@ namespace BelroRen.Tests.SchemaDiff
             string[] rows = unequal.Rows.Cast<DataRow>().Select(r => r["ObjectName"] + "." + r["PropertyName"]).ToArray();
             Assert.Equal(new[] { "Id.DataType", "dbo.A.(Exists)", "Id.(Exists)" }, rows);
 
+            Assert.Equal(9, new Filter().CreateFilteredDataTable(diff).Rows.Count);
             Assert.Null(new Filter().CreateFilteredDataTable(null));
         }
 

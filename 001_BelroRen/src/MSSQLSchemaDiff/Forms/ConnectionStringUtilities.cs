@@ -47,6 +47,7 @@ namespace BelroRen.MSSQLSchemaDiff.Forms
 			{
 				ex.Data["Location"] = "[FormConnectionStringSelector.cs].[cmdTestConnection_Click]";
                 ex.Data["IsConnectionStringValid"] = IsConnectionStringValid;
+				frm.Cursor = Cursors.Arrow;
 				throw;
 			}
 		}

@@ -117,14 +117,14 @@ namespace BelroRen.MSSQLSchemaDiff.Forms
         } // * event ButtonCompare_Click
 
         /// <summary>
-        /// Blocks tree selection while SchemaDiff holds no rows, so the grid is not loaded from an
-        /// empty result.
+        /// Blocks tree selection while SchemaDiff is missing or holds no rows, as after a comparison
+        /// that was cancelled or failed, so the grid is not loaded from an empty result.
         /// </summary>
         private void TreeTables_BeforeSelect(Object sender, TreeViewCancelEventArgs e)
         {
             try
             {
-                if (_DataSetSchemaObjects.Tables["SchemaDiff"].Rows.Count == 0)
+                if (_DataSetSchemaObjects.Tables["SchemaDiff"] == null || _DataSetSchemaObjects.Tables["SchemaDiff"].Rows.Count == 0)
                 {
                     e.Cancel = true;
                 }
@@ -522,8 +522,8 @@ namespace BelroRen.MSSQLSchemaDiff.Forms
                 _StatusBox.ShowDialog(System.Windows.Forms.Application.OpenForms["FormMain"]);
                 _StatusBox.StatusValue = 100;
                 int totalSteps = TotalStepCount();
-                // After a cancel the tree is left as it was. Otherwise the box is shown again
-                // without a modal loop for the final "Populate Tree" step.
+                // After a cancel or an error the tree is left as it was. Otherwise the box is
+                // shown again without a modal loop for the final "Populate Tree" step.
                 if (!_StatusBox.Cancel)
                 { // +
                     //reopen the hidden status box
@@ -549,11 +549,11 @@ namespace BelroRen.MSSQLSchemaDiff.Forms
                     // - Duration
                     DateTime dtStop = DateTime.Now;
                     _StatusBox.AddStatus("\r\nComparison complete; total elapsed time = " + dtStop.Subtract(dtStart).TotalSeconds.ToString() + " seconds.");
-                    // The result counts as "differences" only when all three of R, G and B of the
-                    // root node's colour differ from black's.
+                    // The result counts as "differences" when any of R, G and B of the root
+                    // node's colour differs from black's.
                     if (ObjectTree.Nodes[0].ForeColor.R != Color.Black.R
-                        && ObjectTree.Nodes[0].ForeColor.G != Color.Black.G
-                        && ObjectTree.Nodes[0].ForeColor.B != Color.Black.B)
+                        || ObjectTree.Nodes[0].ForeColor.G != Color.Black.G
+                        || ObjectTree.Nodes[0].ForeColor.B != Color.Black.B)
                     {
                         _StatusBox.AddStatus("\r\nDIFFERENCES were found.\r\n\r\nClick Ok to see the results");
                     }
@@ -960,6 +960,8 @@ namespace BelroRen.MSSQLSchemaDiff.Forms
                     if (e.Error != null)
                     {
                         MessageBox.Show(e.Error.Message, "MSSQL.SchemaDiff", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+                        // A failed comparison ends as a cancelled one, so no tree is built from it.
+                        _StatusBox.Cancel = true;
                     }
                 }
             }
@@ -987,7 +989,7 @@ namespace BelroRen.MSSQLSchemaDiff.Forms
         /// </summary>
         private Boolean SelectDatabases()
         { // + Function SelectDatabases
-            FormSelectDatabases frm = new FormSelectDatabases();
+            FormSelectDatabases frm = null;
             String nmBuffer = "";
             String swapBuffer = "";
             try
@@ -1069,6 +1071,7 @@ namespace BelroRen.MSSQLSchemaDiff.Forms
                     {
                         frm.Close();
                     }
+                    frm.Dispose();
                 }
                 frm = null;
             }
