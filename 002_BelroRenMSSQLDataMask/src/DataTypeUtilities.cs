@@ -34,12 +34,16 @@ namespace BelroRen.MSSQLDataMask
                     return double.MinValue.ToString();
                 case "decimal":
                 case "numeric":
-                case "money":
-                case "smallmoney":
                     Decimal deci = Decimal.MinValue;
                     return deci.ToString();
+                case "money":
+                    return (-922337203685477.5808m).ToString();
+                case "smallmoney":
+                    return (-214748.3648m).ToString();
                 case "datetime":
+                    return new DateTime(1753, 1, 1).ToString();
                 case "smalldatetime":
+                    return new DateTime(1900, 1, 1).ToString();
                 case "date":
                     DateTime d = DateTime.MinValue;
                     // DateTime.MinValue is midnight on 1 January of year 1, formatted in the
@@ -69,12 +73,15 @@ namespace BelroRen.MSSQLDataMask
                     return double.MaxValue.ToString();
                 case "decimal":
                 case "numeric":
-                case "money":
-                case "smallmoney":
                     Decimal deci = Decimal.MaxValue;
                     return deci.ToString();
-                case "datetime":
+                case "money":
+                    return (922337203685477.5807m).ToString();
+                case "smallmoney":
+                    return (214748.3647m).ToString();
                 case "smalldatetime":
+                    return new DateTime(2079, 6, 6, 23, 59, 0).ToString();
+                case "datetime":
                 case "date":
                     DateTime d = DateTime.MaxValue;
                     return d.ToString();

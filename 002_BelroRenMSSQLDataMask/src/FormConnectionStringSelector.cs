@@ -244,6 +244,8 @@ namespace BelroRen.MSSQLDataMask
             SqlDataReader sqdr = null;
             SqlConnection sqlcnn = null;
             SqlCommand sqlc = null;
+            // Saved before Clear so the chosen database stays chosen if it is listed.
+            string databaseChosen = cmb.Text;
             try
                 {
                 cmb.Items.Clear();
@@ -276,9 +278,9 @@ namespace BelroRen.MSSQLDataMask
                                 break;
                             }
                         }
-                    // The first database is preselected. With no user databases, the text is
-                    // cleared.
-                    if (cmb.Items.Count > 0) { cmb.Text = cmb.Items[0].ToString(); }
+                    // The chosen database stays if it is listed; otherwise the first database is
+                    // preselected. With no user databases, the text is cleared.
+                    if (cmb.Items.Count > 0) { cmb.Text = cmb.FindStringExact(databaseChosen) >= 0 ? databaseChosen : cmb.Items[0].ToString(); }
                     else { cmb.Text = ""; }
                     }
                 else

@@ -66,6 +66,9 @@ namespace BelroRen.MSSQLDataMask
         #region "Private Variables"
 
         private DataSet DataSetTablesColumnsMasksField = new DataSet();
+        // Made once and shared by every tree node and grid row that is painted bold or regular.
+        private Font FontBoldField;
+        private Font FontRegularField;
 
         #endregion
 
@@ -77,6 +80,8 @@ namespace BelroRen.MSSQLDataMask
 
             InitializeComponent();
             DataSetTablesColumnsMasksField = new DataSet();
+            FontBoldField = new Font(this.Font, FontStyle.Bold);
+            FontRegularField = new Font(this.Font, FontStyle.Regular);
 
             DataGridColumns.RowTemplate.Height = 18;
 
@@ -333,6 +338,10 @@ namespace BelroRen.MSSQLDataMask
                 }
                 conn = null;
                 connstring = null;
+                if (form != null)
+                {
+                    form.Dispose();
+                }
                 form = null;
             }
         }
@@ -545,20 +554,20 @@ namespace BelroRen.MSSQLDataMask
                         }
 
                         // Rows from the file are matched to the loaded database by table and
-                        // column name. Anything that no longer exists is collected and reported
-                        // rather than applied.
+                        // column name, their apostrophes doubled in the filter literals. Anything
+                        // that no longer exists is collected and reported rather than applied.
                         masksavedataset.ReadXml(ofile.FileName);
                         DataRow[] drillDown;
                         foreach (DataRow r in masksavedataset.Tables["TablesColumnsMasks"].Rows)
                         {
                             // This checks the table first, so the warning can say whether a whole
                             // table or just one column is missing.
-                            if (DataSetTablesColumnsMasksField.Tables["TablesColumnsMasks"].Select("TableName='" + r["TableName"] + "'").GetLength(0) == 0)
+                            if (DataSetTablesColumnsMasksField.Tables["TablesColumnsMasks"].Select("TableName='" + r["TableName"].ToString().Replace("'", "''") + "'").GetLength(0) == 0)
                             {
                                 // Table Missing, record and ignore
                                 recordsNotFound += "Table '" + r["TableName"] + "' is missing.\r\n";
                             }
-                            else if (DataSetTablesColumnsMasksField.Tables["TablesColumnsMasks"].Select("TableName='" + r["TableName"] + "' AND ColumnName='" + r["ColumnName"] + "'").GetLength(0) == 0)
+                            else if (DataSetTablesColumnsMasksField.Tables["TablesColumnsMasks"].Select("TableName='" + r["TableName"].ToString().Replace("'", "''") + "' AND ColumnName='" + r["ColumnName"].ToString().Replace("'", "''") + "'").GetLength(0) == 0)
                             {
                                 // Table Found, Column Missing, record and ignore
                                 recordsNotFound += "Table '" + r["TableName"] + "', Column '" + r["ColumnName"] + "' is missing.\r\n";
@@ -566,7 +575,7 @@ namespace BelroRen.MSSQLDataMask
                             else
                             {
                                 // Table and Column Match, Load Mask Type and Paramter
-                                drillDown = DataSetTablesColumnsMasksField.Tables["TablesColumnsMasks"].Select("TableName = '" + r["TableName"] + "' AND ColumnName = '" + r["ColumnName"] + "'");
+                                drillDown = DataSetTablesColumnsMasksField.Tables["TablesColumnsMasks"].Select("TableName = '" + r["TableName"].ToString().Replace("'", "''") + "' AND ColumnName = '" + r["ColumnName"].ToString().Replace("'", "''") + "'");
                                 // Only the first match is updated. The table name and column name
                                 // are expected to identify one row.
                                 drillDown[0]["ColumnMaskType"] = r["ColumnMaskType"];
@@ -769,6 +778,8 @@ namespace BelroRen.MSSQLDataMask
                 {
                     form.Close();
                 }
+                // A form shown modally is only hidden when it ends, so it is disposed here.
+                form.Dispose();
                 form = null;
             }
         }
@@ -808,7 +819,7 @@ namespace BelroRen.MSSQLDataMask
                         TreeNode newNode = new TreeNode(display);
                         // New table nodes start bold, and PaintBoldSelectionsTreeView below resets
                         // each one to match the actual masks.
-                        newNode.NodeFont = new Font(this.Font, FontStyle.Bold);
+                        newNode.NodeFont = FontBoldField;
                         newNode.ImageKey = icon;
                         TreeTables.Nodes["Main"].Nodes.Add(newNode);
                     }
@@ -832,11 +843,11 @@ namespace BelroRen.MSSQLDataMask
             try
             {
                 // The grid is bound to the full table, and the RowFilter narrows the view to the
-                // selected table's columns.
+                // selected table's columns; an apostrophe in the name is doubled in the literal.
                 DataGridColumns.DataSource = DataSetTablesColumnsMasksField.Tables["TablesColumnsMasks"];
 
                 string tableName = TreeTables.SelectedNode.Text;
-                ((DataTable)DataGridColumns.DataSource).DefaultView.RowFilter = "TableName='" + tableName + "'";
+                ((DataTable)DataGridColumns.DataSource).DefaultView.RowFilter = "TableName='" + tableName.Replace("'", "''") + "'";
                 // The handler is removed before being added, so reloading the grid for each table
                 // selection never leaves it attached twice. A duplicate would open the mask dialog
                 // twice for one click.
@@ -950,14 +961,14 @@ namespace BelroRen.MSSQLDataMask
                 {
                     // Concatenating with '' turns a null ColumnMaskType into an empty string, so
                     // both null and empty count as having no mask.
-                    if (DataSetTablesColumnsMasksField.Tables["TablesColumnsMasks"].Select("TableName='" + treeNode.Text + "' AND ColumnMaskType + '' <> ''").Length > 0)
+                    if (DataSetTablesColumnsMasksField.Tables["TablesColumnsMasks"].Select("TableName='" + treeNode.Text.Replace("'", "''") + "' AND ColumnMaskType + '' <> ''").Length > 0)
                     {
-                        treeNode.NodeFont = new Font(this.Font, FontStyle.Bold);
+                        treeNode.NodeFont = FontBoldField;
                         treeNode.ForeColor = Color.Black;
                     }
                     else
                     {
-                        treeNode.NodeFont = new Font(this.Font, FontStyle.Regular);
+                        treeNode.NodeFont = FontRegularField;
                         treeNode.ForeColor = Color.FromArgb(25, 25, 25);
                     }
                 }
@@ -989,12 +1000,12 @@ namespace BelroRen.MSSQLDataMask
                     // masks always take the regular style.
                     if (String.Concat(row.Cells["ColumnMaskType"].Value) != "")
                     {
-                        row.DefaultCellStyle.Font = new Font(this.Font, FontStyle.Bold);
+                        row.DefaultCellStyle.Font = FontBoldField;
                         row.DefaultCellStyle.ForeColor = Color.Black;
                     }
                     else
                     {
-                        row.DefaultCellStyle.Font = new Font(this.Font, FontStyle.Regular);
+                        row.DefaultCellStyle.Font = FontRegularField;
                         row.DefaultCellStyle.ForeColor = Color.FromArgb(25, 25, 25);
                         row.Cells["ColumnMaskType"].Style.ForeColor = Color.Black;
                     }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 
 namespace BelroRen.MSSQLDataMask
@@ -874,6 +875,8 @@ namespace BelroRen.MSSQLDataMask
         /// </summary>
         private void lstMaskType_SelectedIndexChanged(object sender, EventArgs e)
         {
+            // Images[key] gives a new copy on each call, so the copy it replaces is released.
+            Image previousImage = this.PicBoxSampleOutput.Image;
             try
             {
                 if ((string)this.lstMaskType.SelectedValue == "< no mask >")   //if there's no mask, we do not show the category title
@@ -1150,6 +1153,10 @@ namespace BelroRen.MSSQLDataMask
                         // don't do anything here...
                         break;
                 }
+                if (previousImage != null && previousImage != this.PicBoxSampleOutput.Image)
+                {
+                    previousImage.Dispose();
+                }
             }
             catch (Exception ex)
             {
@@ -1277,14 +1284,16 @@ namespace BelroRen.MSSQLDataMask
                             VerificationError = false;
                         break;
                     case "Transform: Numeric Variance...":
-                        if (this.IsStringValueValid(ComboBox1Value, LabelComboBox1Value))
+                        if (this.IsStringValueValid(ComboBox1Value, LabelComboBox1Value)
+                            && this.IsNumericValueValid(ComboBox1Value.Split('%')[0], "float", LabelComboBox1Value))
                         {
                             // "5.0%   (1.05x)" splits into "5.0" at the percent sign. Dividing by
                             // 100 stores "0.05"; PaintForm selects the item whose percent divided
-                            // by 100 equals it.
+                            // by 100 equals it. The items and the mask script write numbers with a
+                            // dot, so they are read and stored in the invariant culture.
                             var ss = ComboBox1Value.Split('%');  //send just pure number without % sign
-                            double DefaultDouble = System.Convert.ToDouble(ss[0])/100.0;
-                            this.TableColumnMaskParameter = DefaultDouble.ToString();
+                            double DefaultDouble = System.Convert.ToDouble(ss[0], CultureInfo.InvariantCulture)/100.0;
+                            this.TableColumnMaskParameter = DefaultDouble.ToString(CultureInfo.InvariantCulture);
                             VerificationError = false;
                         }
                         break;
@@ -1589,7 +1598,7 @@ namespace BelroRen.MSSQLDataMask
                     // item, so the item whose percent divided by 100 equals it is the one chosen.
                     // This searches the combo items filled by the paint call that ran when
                     // lstMaskType.Text was set above. If nothing matches, nothing is selected.
-                    for (int ix = 0; ix < cmbComboBox1.Items.Count; ix++) { if (Convert.ToDecimal(cmbComboBox1.Items[ix].ToString().Split('%')[0]) / 100 == Convert.ToDecimal(s)) { cmbComboBox1.SelectedIndex = ix; break; } }
+                    for (int ix = 0; ix < cmbComboBox1.Items.Count; ix++) { if (Convert.ToDecimal(cmbComboBox1.Items[ix].ToString().Split('%')[0], CultureInfo.InvariantCulture) / 100 == Convert.ToDecimal(s, CultureInfo.InvariantCulture)) { cmbComboBox1.SelectedIndex = ix; break; } }
                     break;
                 case "Transform: Date Variance...":
                     // A stored "30" selects the item whose leading number is 30, "30 days   (1

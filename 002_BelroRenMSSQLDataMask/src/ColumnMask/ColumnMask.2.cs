@@ -105,7 +105,9 @@ namespace BelroRen.MSSQLDataMask.ColumnMask
 		/// </summary>
 		public override string ScriptMaskCommand()
 		{
-			string maskParameter = ColumnMaskUtilities.ProcessSingleQuotesInTSQL(MaskParameter);
+			// Quotes are doubled per item after the cut below, so a cut never splits a doubled
+			// quote.
+			string maskParameter = MaskParameter;
 
 			string scriptField;
 			string tempTableName, shuffleTableName;
@@ -157,7 +159,7 @@ namespace BelroRen.MSSQLDataMask.ColumnMask
 					}
 
 					script += "INSERT INTO " + tempTableName + " ([" + this.ColumnName +
-						"]) VALUES('" + substDataValue + "');\r\n";
+						"]) VALUES('" + ColumnMaskUtilities.ProcessSingleQuotesInTSQL(substDataValue) + "');\r\n";
 				}
 
 
@@ -211,7 +213,7 @@ namespace BelroRen.MSSQLDataMask.ColumnMask
 					"Column:     [" + this.ColumnName + "]\r\n" +
 					"Mask:\r\n" +
 					"* Type:     '" + this.MaskType + "'\r\n" +
-					"* Params:   '" + maskParameter + "'\r\n" +
+					"* Params:   '" + ColumnMaskUtilities.ProcessSingleQuotesInTSQL(maskParameter) + "'\r\n" +
 					"* Category: 'Substitute' - overwrite all rows with a \"random\" value\r\n" +
 					"* Descrip:  This mask overwrites each row with a value randomly \r\n" +
 							    "            selected from the list of values you provide.  This script\r\n" +
@@ -601,9 +603,12 @@ namespace BelroRen.MSSQLDataMask.ColumnMask
 				// The column values are copied in a random order into a table with an IDENTITY Id.
 				// Each source row is then matched by ROW_NUMBER to the Id of the same number, so
 				// the values are moved around the table; a row can end up with its own value.
+				// A type that takes no length, such as int or money, comes with ColumnLength -1 and
+				// is declared without one. decimal and numeric keep the length form, because their
+				// precision and scale are not known here.
 				string script =
 					"CREATE TABLE " + tempTableName + " (Id int IDENTITY(1,1), [" +
-					this.ColumnName + "] " + this.DataType + "(" + this.ColumnLength + ")); \r\n\r\n" +
+					this.ColumnName + "] " + this.DataType + (this.ColumnLength == -1 && this.DataType != "decimal" && this.DataType != "numeric" ? "" : "(" + this.ColumnLength + ")") + "); \r\n\r\n" +
 
 					"INSERT " + tempTableName + " SELECT [" + this.ColumnName + "] \r\n" +
 					"FROM " + this.TableName + " \r\n" +

@@ -53,7 +53,8 @@ namespace BelroRen.MSSQLDataMask.DAL
                                      ", c.[IS_NULLABLE] \n" +
                                      "FROM [INFORMATION_SCHEMA].[COLUMNS] AS c WITH(NOLOCK) \n" +
                                      "  LEFT JOIN [INFORMATION_SCHEMA].[CONSTRAINT_COLUMN_USAGE] AS cu WITH(NOLOCK) \n" +
-                                     "    ON c.[TABLE_NAME] = cu.[TABLE_NAME]  \n" +
+                                     "    ON c.[TABLE_SCHEMA] = cu.[TABLE_SCHEMA]  \n" +
+                                     "    AND c.[TABLE_NAME] = cu.[TABLE_NAME]  \n" +
                                      "    AND c.[COLUMN_NAME] = cu.[COLUMN_NAME] \n" +
                                      "  LEFT JOIN [INFORMATION_SCHEMA].[TABLE_CONSTRAINTS] AS tc WITH(NOLOCK) \n" +
                                      "    ON tc.TABLE_SCHEMA = cu.TABLE_SCHEMA \n" +
@@ -100,15 +101,20 @@ namespace BelroRen.MSSQLDataMask.DAL
             {
                 // Adds context for ShowError, which blanks the password in the connection string
                 // before showing it. The reader values describe the row being read when the error
-                // was raised.
+                // was raised; a reader with no current row has none, and the original error is
+                // kept.
                 ex.Data["Location"] = "[TableColumn.cs].[CreateTableColumnMaskSelection]";
                 if (rdr != null && !rdr.IsClosed)
                 {
-                    ex.Data["rdr[\"ConstraintType\"]"] = rdr["ConstraintType"].ToString();
-                    ex.Data["rdr[\"TABLE_NAME\"]"] = rdr["TABLE_NAME"].ToString();
-                    ex.Data["rdr[\"COLUMN_NAME\"]"] = rdr["COLUMN_NAME"].ToString();
-                    ex.Data["rdr[\"DATA_TYPE\"]"] = rdr["DATA_TYPE"].ToString();
-                    ex.Data["rdr[\"CHARACTER_MAXIMUM_LENGTH\"]"] = rdr["CHARACTER_MAXIMUM_LENGTH"].ToString();
+                    try
+                    {
+                        ex.Data["rdr[\"ConstraintType\"]"] = rdr["ConstraintType"].ToString();
+                        ex.Data["rdr[\"TABLE_NAME\"]"] = rdr["TABLE_NAME"].ToString();
+                        ex.Data["rdr[\"COLUMN_NAME\"]"] = rdr["COLUMN_NAME"].ToString();
+                        ex.Data["rdr[\"DATA_TYPE\"]"] = rdr["DATA_TYPE"].ToString();
+                        ex.Data["rdr[\"CHARACTER_MAXIMUM_LENGTH\"]"] = rdr["CHARACTER_MAXIMUM_LENGTH"].ToString();
+                    }
+                    catch (InvalidOperationException) { }
                 }
                 ex.Data["connectionString"] = connectionString;
                 throw;

@@ -18,7 +18,8 @@ namespace BelroRen.Tests.DataMask
             "  Name varchar(40) NOT NULL, Notes varchar(max) NULL, Joined datetime NULL); " +
             "CREATE TABLE dbo.Orders (OrderId int IDENTITY(1,1) NOT NULL CONSTRAINT PK_Orders PRIMARY KEY, " +
             "  CustomerId int NOT NULL CONSTRAINT FK_Orders_Customer REFERENCES dbo.Customer (CustomerId), " +
-            "  Code nchar(8) NOT NULL CONSTRAINT UQ_Orders_Code UNIQUE, Total money NULL);";
+            "  Code nchar(8) NOT NULL CONSTRAINT UQ_Orders_Code UNIQUE, Total money NULL); " +
+            "CREATE TABLE guest.Customer (CustomerId int NULL);";
 
         [Fact]
         public void CreateTableColumnMaskSelection_GivesEveryColumnOnceWithItsShape()
@@ -27,7 +28,7 @@ namespace BelroRen.Tests.DataMask
 
             DataTable columns = TableColumnMaskSelectionFactory.CreateTableColumnMaskSelection(connectionString).Tables["TablesColumnsMasks"];
 
-            Assert.Equal(8, columns.Rows.Count);
+            Assert.Equal(9, columns.Rows.Count);
             AssertColumn(columns.Rows[0], "dbo.Customer", "CustomerId", "int", null, false, "PKEY");
             AssertColumn(columns.Rows[1], "dbo.Customer", "Name", "varchar", 40, false, "");
             AssertColumn(columns.Rows[2], "dbo.Customer", "Notes", "varchar", -1, true, "");
@@ -36,6 +37,8 @@ namespace BelroRen.Tests.DataMask
             AssertColumn(columns.Rows[5], "dbo.Orders", "CustomerId", "int", null, false, "FKEY");
             AssertColumn(columns.Rows[6], "dbo.Orders", "Code", "nchar", 8, false, "");
             AssertColumn(columns.Rows[7], "dbo.Orders", "Total", "money", null, true, "");
+            // Same table and column name in another schema: dbo's key is not its own.
+            AssertColumn(columns.Rows[8], "guest.Customer", "CustomerId", "int", null, true, "");
             Assert.Equal(System.DBNull.Value, columns.Rows[0]["ColumnMaskType"]);
         }
 
@@ -62,6 +65,7 @@ namespace BelroRen.Tests.DataMask
         {
             string connectionString = TestServer.CreateDatabase("CREATE TABLE dbo.T (Id int);");
             string database = new System.Data.SqlClient.SqlConnectionStringBuilder(connectionString).InitialCatalog;
+            TestServer.CreateDatabase("CREATE TABLE dbo.T (Id int);");
             ComboBox list = new ComboBox();
 
             ConnectionStringUtilities.PopulateComboBoxWithListDatabases(TestServer.ConnectionString(""), list);
@@ -69,6 +73,12 @@ namespace BelroRen.Tests.DataMask
             Assert.Contains(database, list.Items.Cast<string>());
             Assert.DoesNotContain("master", list.Items.Cast<string>());
             Assert.Equal(list.Items[0].ToString(), list.Text);
+
+            // A database already chosen stays chosen.
+            string chosen = list.Items[1].ToString();
+            list.Text = chosen;
+            ConnectionStringUtilities.PopulateComboBoxWithListDatabases(TestServer.ConnectionString(""), list);
+            Assert.Equal(chosen, list.Text);
 
             ConnectionStringUtilities.PopulateComboBoxWithListDatabases(TestServer.ConnectionString("", "wrong"), list);
             Assert.Empty(list.Items);

@@ -90,7 +90,7 @@ namespace BelroRen.Tests.DataMask
 
             Execute(db, "dbo.Subst", "Lorem", "Substitute: Lorem Gibberish", "", "G", "Substitute: GUID", "",
                     "R", "Substitute: Random Number...", "10|20", "RN", "Substitute: RowNum", "",
-                    "SR", "Substitute: String RowNum...", "Cust", "L", "Substitute: From List...", "Red\r\nGreen\r\nBlue\r\n");
+                    "SR", "Substitute: String RowNum...", "Cust", "L", "Substitute: From List...", "Red\r\nGreen\r\nBobby's\r\n");
 
             DataRow[] rows = Rows(db, "dbo.Subst");
             foreach (DataRow row in rows)
@@ -106,8 +106,8 @@ namespace BelroRen.Tests.DataMask
             // Row numbers follow the order of the column's own old values.
             Assert.Equal(new[] { 4, 1, 3, 2, 6, 5 }, rows.Select(r => (int)r["RN"]));
             Assert.Equal(new[] { "Cust4", "Cust1", "Cust3", "Cust2", "Cust6", "Cust5" }, rows.Select(r => (string)r["SR"]));
-            // Six rows and three list values: every value twice.
-            Assert.Equal(new[] { "Blue", "Blue", "Green", "Green", "Red", "Red" }, rows.Select(r => (string)r["L"]).OrderBy(v => v));
+            // Six rows and three list values, each cut to the column's six characters: every value twice.
+            Assert.Equal(new[] { "Bobby'", "Bobby'", "Green", "Green", "Red", "Red" }, rows.Select(r => (string)r["L"]).OrderBy(v => v));
         }
 
         [Fact]
@@ -116,14 +116,14 @@ namespace BelroRen.Tests.DataMask
             string[] words = { "Alpha Romeo", "bravo", "Charlie Oscar", "delta", "Echo" };
             string db = TestServer.CreateDatabase(
                 "CREATE TABLE dbo.Trans (Id int NOT NULL PRIMARY KEY, Ast varchar(20) NULL, PS varchar(20) NULL, Scr varchar(20) NULL, " +
-                "  H varchar(20) NULL, FR varchar(20) NULL, Sh varchar(20) NULL, NV int NULL, DV datetime NULL, DTV datetime NULL, T varchar(20) NULL); " +
+                "  H varchar(20) NULL, FR varchar(20) NULL, Sh varchar(20) NULL, ShN int NULL, NV int NULL, DV datetime NULL, DTV datetime NULL, T varchar(20) NULL); " +
                 string.Concat(words.Select((w, i) => string.Format(
-                "INSERT INTO dbo.Trans VALUES ({0}, '{1}', '{1}', '{1}', '{1}', '{1}', '{1}', {2}, '2010-06-{3:00} 12:00', '2010-06-{3:00} 12:00', '{1}'); ",
+                "INSERT INTO dbo.Trans VALUES ({0}, '{1}', '{1}', '{1}', '{1}', '{1}', '{1}', {2}, {2}, '2010-06-{3:00} 12:00', '2010-06-{3:00} 12:00', '{1}'); ",
                 i + 1, w, (i + 1) * 100, i + 10))));
 
             Execute(db, "dbo.Trans", "Ast", "Transform: Asterisk Mask...", "3", "PS", "Transform: Prefix/Suffix...", "<|>",
                     "Scr", "Transform: Scramble", "pass", "H", "Transform: Hash (MD5)", "", "FR", "Transform: Find/Replace...", "o|0",
-                    "Sh", "Transform: Shuffle Records", "", "NV", "Transform: Numeric Variance...", "0.1",
+                    "Sh", "Transform: Shuffle Records", "", "ShN", "Transform: Shuffle Records", "", "NV", "Transform: Numeric Variance...", "0.1",
                     "DV", "Transform: Date Variance...", "30", "DTV", "Transform: DateTime Variance...", "1|60", "T", "Transform: Truncate...", "3");
 
             DataRow[] rows = Rows(db, "dbo.Trans");
@@ -148,6 +148,7 @@ namespace BelroRen.Tests.DataMask
                 Assert.Equal(w.Substring(0, 3), row["T"]);
             }
             Assert.Equal(words.OrderBy(w => w), rows.Select(r => (string)r["Sh"]).OrderBy(w => w));
+            Assert.Equal(new[] { 100, 200, 300, 400, 500 }, rows.Select(r => (int)r["ShN"]).OrderBy(n => n));
         }
 
         [Fact]

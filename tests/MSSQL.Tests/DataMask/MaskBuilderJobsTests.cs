@@ -3,6 +3,7 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using BelroRen.MSSQLDataMask;
 using BelroRen.MSSQLDataMask.Properties;
 using Xunit;
@@ -35,7 +36,7 @@ namespace BelroRen.Tests.DataMask
             /// <summary>What the mask dialog's Accept leaves in the grid's row.</summary>
             public void SetMask(string table, string column, string maskType, string parameter)
             {
-                DataRow row = Masks.Select("TableName = '" + table + "' AND ColumnName = '" + column + "'").Single();
+                DataRow row = Masks.Select("TableName = '" + table.Replace("'", "''") + "' AND ColumnName = '" + column + "'").Single();
                 row["ColumnMaskType"] = maskType;
                 row["ColumnMaskParameter"] = parameter;
                 PaintBoldSelectionsTreeView();
@@ -55,10 +56,11 @@ namespace BelroRen.Tests.DataMask
             string file = Path.Combine(folder, "customer.msk");
             Builder first = new Builder(TestServer.CreateDatabase(
                 "CREATE TABLE dbo.Customer (Id int NOT NULL PRIMARY KEY, Name varchar(40) NULL, Email varchar(60) NULL); " +
-                "CREATE TABLE dbo.Extra (X varchar(10) NULL);"));
+                "CREATE TABLE dbo.Extra (X varchar(10) NULL); CREATE TABLE dbo.[Joe's] (Note varchar(10) NULL);"));
             first.SetMask("dbo.Customer", "Name", "Scrub: Fixed String...", "Anon");
             first.SetMask("dbo.Customer", "Email", "Substitute: GUID", "");
             first.SetMask("dbo.Extra", "X", "Scrub: Null", "");
+            first.SetMask("dbo.Joe's", "Note", "Scrub: Empty String", "");
 
             using (DialogAnswers answers = new DialogAnswers(file))
             {
@@ -69,7 +71,7 @@ namespace BelroRen.Tests.DataMask
             Assert.Equal(folder, Settings.Default.DefaultSaveFolder);
             Settings.Default.LastOpenMaskFile = "";
             Builder second = new Builder(TestServer.CreateDatabase(
-                "CREATE TABLE dbo.Customer (Id int NOT NULL PRIMARY KEY, Name varchar(40) NULL);"));
+                "CREATE TABLE dbo.Customer (Id int NOT NULL PRIMARY KEY, Name varchar(40) NULL); CREATE TABLE dbo.[Joe's] (Note varchar(10) NULL);"));
             using (DialogAnswers answers = new DialogAnswers(file))
             {
                 second.Click("ButtonOpenMask_Click");
@@ -83,6 +85,12 @@ namespace BelroRen.Tests.DataMask
             Assert.Equal("Scrub: Fixed String...", name["ColumnMaskType"]);
             Assert.Equal("Anon", name["ColumnMaskParameter"]);
             Assert.Equal(file, Settings.Default.LastOpenMaskFile);
+            Assert.Equal("Scrub: Empty String", second.Masks.Select("TableName = 'dbo.Joe''s'").Single()["ColumnMaskType"]);
+
+            // Selecting the table shows its columns.
+            TreeView tables = (TreeView)second.Controls.Find("TreeTables", true)[0];
+            tables.SelectedNode = tables.Nodes["Main"].Nodes.Cast<TreeNode>().Single(n => n.Text == "dbo.Joe's");
+            Assert.Equal("Note", second.Masks.DefaultView.Cast<DataRowView>().Single()["ColumnName"]);
         }
 
         [Fact]

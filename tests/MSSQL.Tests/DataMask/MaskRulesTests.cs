@@ -74,7 +74,7 @@ namespace BelroRen.Tests.DataMask
         }
 
         [Fact]
-        public void RealIsFourByteAndFloatEightByte()
+        public void Limits_AreThoseOfTheSqlTypes()
         {
             // SQL real is a 4-byte float and SQL float an 8-byte double.
             Assert.Equal(float.MaxValue.ToString(), DataTypeUtilities.GetMaxValueForDataType("real"));
@@ -82,6 +82,11 @@ namespace BelroRen.Tests.DataMask
             Assert.Equal(float.MaxValue.ToString().Length, DataTypeUtilities.GetMaxLengthForDataType("real"));
             Assert.False(DataTypeUtilities.IsDataValid("real", "1e300"));
             Assert.True(DataTypeUtilities.IsDataValid("float", "1e300"));
+            Assert.Equal(new DateTime(1753, 1, 1).ToString(), DataTypeUtilities.GetMinValueForDataType("datetime"));
+            Assert.Equal(new DateTime(1900, 1, 1).ToString(), DataTypeUtilities.GetMinValueForDataType("smalldatetime"));
+            Assert.Equal(new DateTime(2079, 6, 6, 23, 59, 0).ToString(), DataTypeUtilities.GetMaxValueForDataType("smalldatetime"));
+            Assert.Equal((-922337203685477.5808m).ToString(), DataTypeUtilities.GetMinValueForDataType("money"));
+            Assert.Equal((214748.3647m).ToString(), DataTypeUtilities.GetMaxValueForDataType("smallmoney"));
         }
     }
 }
