@@ -554,20 +554,20 @@ namespace BelroRen.MSSQLDataMask
                         }
 
                         // Rows from the file are matched to the loaded database by table and
-                        // column name, their apostrophes doubled in the filter literals. Anything
-                        // that no longer exists is collected and reported rather than applied.
+                        // column name. Anything that no longer exists is collected and reported
+                        // rather than applied.
                         masksavedataset.ReadXml(ofile.FileName);
                         DataRow[] drillDown;
                         foreach (DataRow r in masksavedataset.Tables["TablesColumnsMasks"].Rows)
                         {
                             // This checks the table first, so the warning can say whether a whole
                             // table or just one column is missing.
-                            if (DataSetTablesColumnsMasksField.Tables["TablesColumnsMasks"].Select("TableName='" + r["TableName"].ToString().Replace("'", "''") + "'").GetLength(0) == 0)
+                            if (DataSetTablesColumnsMasksField.Tables["TablesColumnsMasks"].Select("TableName='" + EscapeFilterValue(r["TableName"]) + "'").GetLength(0) == 0)
                             {
                                 // Table Missing, record and ignore
                                 recordsNotFound += "Table '" + r["TableName"] + "' is missing.\r\n";
                             }
-                            else if (DataSetTablesColumnsMasksField.Tables["TablesColumnsMasks"].Select("TableName='" + r["TableName"].ToString().Replace("'", "''") + "' AND ColumnName='" + r["ColumnName"].ToString().Replace("'", "''") + "'").GetLength(0) == 0)
+                            else if (DataSetTablesColumnsMasksField.Tables["TablesColumnsMasks"].Select("TableName='" + EscapeFilterValue(r["TableName"]) + "' AND ColumnName='" + EscapeFilterValue(r["ColumnName"]) + "'").GetLength(0) == 0)
                             {
                                 // Table Found, Column Missing, record and ignore
                                 recordsNotFound += "Table '" + r["TableName"] + "', Column '" + r["ColumnName"] + "' is missing.\r\n";
@@ -575,7 +575,7 @@ namespace BelroRen.MSSQLDataMask
                             else
                             {
                                 // Table and Column Match, Load Mask Type and Paramter
-                                drillDown = DataSetTablesColumnsMasksField.Tables["TablesColumnsMasks"].Select("TableName = '" + r["TableName"].ToString().Replace("'", "''") + "' AND ColumnName = '" + r["ColumnName"].ToString().Replace("'", "''") + "'");
+                                drillDown = DataSetTablesColumnsMasksField.Tables["TablesColumnsMasks"].Select("TableName = '" + EscapeFilterValue(r["TableName"]) + "' AND ColumnName = '" + EscapeFilterValue(r["ColumnName"]) + "'");
                                 // Only the first match is updated. The table name and column name
                                 // are expected to identify one row.
                                 drillDown[0]["ColumnMaskType"] = r["ColumnMaskType"];
@@ -843,11 +843,11 @@ namespace BelroRen.MSSQLDataMask
             try
             {
                 // The grid is bound to the full table, and the RowFilter narrows the view to the
-                // selected table's columns; an apostrophe in the name is doubled in the literal.
+                // selected table's columns.
                 DataGridColumns.DataSource = DataSetTablesColumnsMasksField.Tables["TablesColumnsMasks"];
 
                 string tableName = TreeTables.SelectedNode.Text;
-                ((DataTable)DataGridColumns.DataSource).DefaultView.RowFilter = "TableName='" + tableName.Replace("'", "''") + "'";
+                ((DataTable)DataGridColumns.DataSource).DefaultView.RowFilter = "TableName='" + EscapeFilterValue(tableName) + "'";
                 // The handler is removed before being added, so reloading the grid for each table
                 // selection never leaves it attached twice. A duplicate would open the mask dialog
                 // twice for one click.
@@ -961,7 +961,7 @@ namespace BelroRen.MSSQLDataMask
                 {
                     // Concatenating with '' turns a null ColumnMaskType into an empty string, so
                     // both null and empty count as having no mask.
-                    if (DataSetTablesColumnsMasksField.Tables["TablesColumnsMasks"].Select("TableName='" + treeNode.Text.Replace("'", "''") + "' AND ColumnMaskType + '' <> ''").Length > 0)
+                    if (DataSetTablesColumnsMasksField.Tables["TablesColumnsMasks"].Select("TableName='" + EscapeFilterValue(treeNode.Text) + "' AND ColumnMaskType + '' <> ''").Length > 0)
                     {
                         treeNode.NodeFont = FontBoldField;
                         treeNode.ForeColor = Color.Black;
@@ -1018,6 +1018,15 @@ namespace BelroRen.MSSQLDataMask
                 throw;
             }
 
+        }
+
+        /// <summary>
+        /// Doubles apostrophes so a name stays inside the quoted filter literal, for example Joe's
+        /// becomes Joe''s.
+        /// </summary>
+        private static string EscapeFilterValue(object value)
+        {
+            return value.ToString().Replace("'", "''");
         }
 
         /// <summary>
