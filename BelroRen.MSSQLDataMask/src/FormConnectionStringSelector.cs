@@ -264,7 +264,6 @@ namespace BelroRen.MSSQLDataMask
                 
                     while (sqdr.Read())
                         {
-                        // Column 0 holds the database name.
                         string s = sqdr.GetString(0);   //First colunm is the database name
                         switch (s)
                             {

@@ -442,7 +442,6 @@ namespace BelroRen.MSSQLDataMask
                         Settings.Default.Save();
                         finfo = null;
 
-                        masksavedataset = new DataSet();
                         // Copy gives a separate DataSet, so trimming columns and rows here leaves
                         // the grid's bound data untouched.
                         masksavedataset = DataSetTablesColumnsMasksField.Copy();
@@ -452,10 +451,10 @@ namespace BelroRen.MSSQLDataMask
                         // carries no schema details that the next Open would have to reconcile.
                         for (int i = masksavedataset.Tables["TablesColumnsMasks"].Columns.Count - 1; i >= 0; i--)
                         {
-                            if (masksavedataset.Tables["TablesColumnsMasks"].Columns[i].ColumnName.ToString() != "TableName"
-                                && masksavedataset.Tables["TablesColumnsMasks"].Columns[i].ColumnName.ToString() != "ColumnName"
-                                && masksavedataset.Tables["TablesColumnsMasks"].Columns[i].ColumnName.ToString() != "ColumnMaskType"
-                                && masksavedataset.Tables["TablesColumnsMasks"].Columns[i].ColumnName.ToString() != "ColumnMaskParameter")
+                            if (masksavedataset.Tables["TablesColumnsMasks"].Columns[i].ColumnName != "TableName"
+                                && masksavedataset.Tables["TablesColumnsMasks"].Columns[i].ColumnName != "ColumnName"
+                                && masksavedataset.Tables["TablesColumnsMasks"].Columns[i].ColumnName != "ColumnMaskType"
+                                && masksavedataset.Tables["TablesColumnsMasks"].Columns[i].ColumnName != "ColumnMaskParameter")
                             {
                                 masksavedataset.Tables["TablesColumnsMasks"].Columns.Remove(masksavedataset.Tables["TablesColumnsMasks"].Columns[i].ColumnName);
                             }
@@ -917,10 +916,11 @@ namespace BelroRen.MSSQLDataMask
                     string constraintType = DataGridColumns[DataGridColumns.Columns["ConstraintType"].Index, i].Value.ToString();
                     bool allowNulls = (bool)DataGridColumns[DataGridColumns.Columns["AllowNulls"].Index, i].Value;
                     string dataType = DataGridColumns[DataGridColumns.Columns["DataType"].Index, i].Value.ToString();
-                    // A length that does not parse stays -1, and -1 is passed on as a null size.
+                    // A length that does not parse becomes 0, as TryParse sets it on failure. Only -1 is
+                    // passed on as a null size.
                     int maxLength = -1;
                     int.TryParse(DataGridColumns[DataGridColumns.Columns["MaxCharacterLength"].Index, i].Value.ToString(), out maxLength);
-                    int? size = ((maxLength == -1) ? (int?)null : (int?)maxLength);
+                    int? size = ((maxLength == -1) ? (int?)null : maxLength);
                     List<string> maskTypes = DataTypeUtilities.GetListMaskTypesForDataType(constraintType, allowNulls, dataType, size);
                     // With at most one mask type available there is nothing to choose. The cell
                     // shows the blank icon and is tagged "Disabled", and OpenFormMaskTypeSelection

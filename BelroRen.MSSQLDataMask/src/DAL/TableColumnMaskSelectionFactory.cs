@@ -65,7 +65,7 @@ namespace BelroRen.MSSQLDataMask.DAL
                 objCommand = new SqlCommand(ssql);
                 objCommand.Connection = objConnection;
                 // A query running past 60 seconds throws and reaches the catch below.
-                objCommand.CommandTimeout = ((60));
+                objCommand.CommandTimeout = 60;
                 objCommand.CommandType = System.Data.CommandType.Text;
 
                 objConnection.Open();
