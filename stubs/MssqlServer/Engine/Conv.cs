@@ -333,8 +333,7 @@ namespace MssqlServer.Engine
 
         private static float ToReal(object v, SqlType from)
         {
-            double d = ToFloat(v, from);
-            float r = (float)d;
+            float r = (float)ToFloat(v, from);
             if (float.IsInfinity(r))
                 throw new SqlError(8115, "Arithmetic overflow error converting " + TypeInfo.Name(from.Kind) + " to data type real.");
             return r;
@@ -356,7 +355,7 @@ namespace MssqlServer.Engine
             return d.Date.AddMilliseconds(ms);
         }
 
-        /// <summary>Fits a moment into a date kind: rounding, range check (overflowError raised outside).</summary>
+        /// <summary>Fits a moment into a date kind: rounding, range check (the caller's overflow makes the error).</summary>
         public static DateTime FitDate(DateTime d, SqlKind kind, Func<SqlError> overflow)
         {
             switch (kind)

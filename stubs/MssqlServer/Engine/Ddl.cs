@@ -278,8 +278,7 @@ namespace MssqlServer.Engine
                         if (!co.Columns.Contains(col))
                             co.Columns.Add(col);
                     }
-                    co.Table = t;
-                    TableWriter.CheckCondition(x, co);
+                    ConstraintChecker.CheckCondition(x, co);
                     break;
                 case DefaultConstraintDefinition d:
                     co.Kind = ConstraintKind.Default;
@@ -370,7 +369,7 @@ namespace MssqlServer.Engine
                 {
                     bool check = a.ExistingRowsCheckEnforcement != ConstraintEnforcement.NoCheck;
                     co.IsNotTrusted = !check && (co.Kind == ConstraintKind.ForeignKey || co.Kind == ConstraintKind.Check);
-                    TableWriter.CheckExisting(x, t, co, check);
+                    ConstraintChecker.CheckExisting(x, t, co, check);
                     made.Add(co);
                 }
             }
@@ -428,7 +427,7 @@ namespace MssqlServer.Engine
                 throw new SqlError(1902, "Cannot create more than one clustered index on table '" + t.QualifiedName + "'. Drop the existing clustered index '" + clustered.Name + "' before creating another.");
             index.IndexId = index.IsClustered ? 1 : NextIndexId(t, t.Constraints);
             if (index.IsUnique)
-                TableWriter.CheckUniqueIndex(t, index);
+                ConstraintChecker.CheckUniqueIndex(t, index);
             t.Indexes.Add(index);
             x.Done(null);
         }

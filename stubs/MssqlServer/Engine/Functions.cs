@@ -381,18 +381,16 @@ namespace MssqlServer.Engine
                 date = Implicit(date, new SqlType(kind));
             if (part != "day" && part != "dd" && part != "d")
                 throw new SqlError(50000, "The SQL Server stand-in supports DATEADD with DAY only, not '" + part + "'.");
-            SqlType intType = TypeInfo.Int;
-            Expr amount = number;
             return Fn(new SqlType(kind), a =>
             {
                 // The number is truncated to int; the result keeps the date's type.
-                int days = (int)Conv.Convert(a[0], amount.Type, intType);
+                int days = (int)Conv.Convert(a[0], number.Type, TypeInfo.Int);
                 Func<SqlError> overflow = () => new SqlError(517, "Adding a value to a '" + TypeInfo.Name(kind) + "' column caused an overflow.");
                 DateTime d = (DateTime)a[1];
                 if (days > (DateTime.MaxValue - d).TotalDays || days < -(d - DateTime.MinValue).TotalDays)
                     throw overflow();
                 return Conv.FitDate(d.AddDays(days), kind, overflow);
-            }, false, false, amount, date);
+            }, false, false, number, date);
         }
     }
 }

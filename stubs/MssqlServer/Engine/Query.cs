@@ -522,7 +522,7 @@ namespace MssqlServer.Engine
                 int index = -1;
                 ColumnReferenceExpression c = o.Expression as ColumnReferenceExpression;
                 if (c != null && c.MultiPartIdentifier != null && c.MultiPartIdentifier.Count == 1)
-                    index = Outputs.FindIndex(out1 => out1.Name.Equals(c.MultiPartIdentifier.Identifiers[0].Value, StringComparison.OrdinalIgnoreCase));
+                    index = Outputs.FindIndex(output => output.Name.Equals(c.MultiPartIdentifier.Identifiers[0].Value, StringComparison.OrdinalIgnoreCase));
                 else if (o.Expression is IntegerLiteral literal)
                 {
                     index = int.Parse(literal.Value) - 1;

@@ -288,7 +288,7 @@ namespace MssqlServer.Engine
                 }
                 newRows.Add(row);
             }
-            TableWriter.Check(x, table, newRows, null, "INSERT");
+            ConstraintChecker.Check(x, table, newRows, null, "INSERT");
             table.Rows.AddRange(newRows);
             if (newRows.Count > 0)
                 table.IdentityLast = identity;
@@ -387,7 +387,7 @@ namespace MssqlServer.Engine
                 oldRows.Add(stored);
             }
             List<object[]> newRows = oldRows.Select(o => changes[o]).ToList();
-            TableWriter.Check(x, table, newRows, oldRows, "UPDATE");
+            ConstraintChecker.Check(x, table, newRows, oldRows, "UPDATE");
             for (int i = 0; i < oldRows.Count; i++)
                 Array.Copy(newRows[i], oldRows[i], newRows[i].Length);
             x.Done(oldRows.Count);

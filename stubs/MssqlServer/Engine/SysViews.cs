@@ -11,7 +11,6 @@ namespace MssqlServer.Engine
 {
     internal static partial class SystemViews
     {
-        private static readonly SqlType BitType = new SqlType(SqlKind.Bit);
         private static readonly SqlType TinyIntType = new SqlType(SqlKind.TinyInt);
         private static readonly SqlType SmallIntType = new SqlType(SqlKind.SmallInt);
         private static readonly SqlType Desc = TypeInfo.NVarChar(60);
@@ -30,20 +29,20 @@ namespace MssqlServer.Engine
         {
             Register("sys", "databases", Databases,
                 C("name", Sysname, false), C("compatibility_level", TinyIntType, false), C("collation_name", Sysname),
-                C("is_read_only", BitType), C("recovery_model_desc", Desc), C("is_ansi_nulls_on", BitType));
+                C("is_read_only", TypeInfo.Bit), C("recovery_model_desc", Desc), C("is_ansi_nulls_on", TypeInfo.Bit));
             Register("sys", "schemas", (x, db) => db.Schemas.Select(s => new object[] { s.Name, s.SchemaId }),
                 C("name", Sysname, false), C("schema_id", TypeInfo.Int, false));
             Register("sys", "database_principals", Principals,
                 C("name", Sysname, false), C("principal_id", TypeInfo.Int, false), C("type", new SqlType(SqlKind.Char, 1), false),
-                C("type_desc", Desc), C("default_schema_name", Sysname), C("owning_principal_id", TypeInfo.Int), C("is_fixed_role", BitType, false));
+                C("type_desc", Desc), C("default_schema_name", Sysname), C("owning_principal_id", TypeInfo.Int), C("is_fixed_role", TypeInfo.Bit, false));
             Register("sys", "types", (x, db) => Types.Select(t => new object[] { t.Key, t.Value }),
                 C("name", Sysname, false), C("user_type_id", TypeInfo.Int, false));
 
             Register("sys", "objects", (x, db) => db.Objects.Select(ObjectValues), ObjectColumns());
             Register("sys", "tables", (x, db) => db.Tables.Select(t => With(t, true, "TABLE")),
-                With(ObjectColumns(), C("uses_ansi_nulls", BitType), C("lock_escalation_desc", Desc)));
+                With(ObjectColumns(), C("uses_ansi_nulls", TypeInfo.Bit), C("lock_escalation_desc", Desc)));
             Register("sys", "views", (x, db) => Modules(db, "V").Select(v => With(v, v.WithCheckOption)),
-                With(ObjectColumns(), C("with_check_option", BitType)));
+                With(ObjectColumns(), C("with_check_option", TypeInfo.Bit)));
             Register("sys", "procedures", (x, db) => Modules(db, "P").Select(ObjectValues), ObjectColumns());
             Register("sys", "synonyms", (x, db) => db.Objects.OfType<SynonymObject>().Select(s => With(s, s.BaseObjectName)),
                 With(ObjectColumns(), C("base_object_name", TypeInfo.NVarChar(1035))));
@@ -51,29 +50,29 @@ namespace MssqlServer.Engine
                 With(ObjectColumns(), C("unique_index_id", TypeInfo.Int)));
             Register("sys", "foreign_keys", (x, db) => Constraints(db, ConstraintKind.ForeignKey).Select(fk =>
                     With(fk, fk.RefTable.ObjectId, false, fk.IsNotTrusted, fk.DeleteAction, fk.UpdateAction)),
-                With(ObjectColumns(), C("referenced_object_id", TypeInfo.Int), C("is_disabled", BitType, false), C("is_not_trusted", BitType, false),
+                With(ObjectColumns(), C("referenced_object_id", TypeInfo.Int), C("is_disabled", TypeInfo.Bit, false), C("is_not_trusted", TypeInfo.Bit, false),
                     C("delete_referential_action_desc", Desc), C("update_referential_action_desc", Desc)));
             Register("sys", "check_constraints", (x, db) => Constraints(db, ConstraintKind.Check).Select(c => With(c, false, c.IsNotTrusted, c.Definition)),
-                With(ObjectColumns(), C("is_disabled", BitType, false), C("is_not_trusted", BitType, false), C("definition", MaxText)));
+                With(ObjectColumns(), C("is_disabled", TypeInfo.Bit, false), C("is_not_trusted", TypeInfo.Bit, false), C("definition", MaxText)));
             Register("sys", "default_constraints", (x, db) => Constraints(db, ConstraintKind.Default).Select(d => With(d, d.ParentColumn.ColumnId, d.Definition)),
                 With(ObjectColumns(), C("parent_column_id", TypeInfo.Int, false), C("definition", MaxText)));
             Register("sys", "triggers", (x, db) => Modules(db, "TR").Select(t => new object[] { t.Name, t.ObjectId, t.ParentObjectId, false, t.IsInsteadOfTrigger }),
                 C("name", Sysname, false), C("object_id", TypeInfo.Int, false), C("parent_id", TypeInfo.Int, false),
-                C("is_disabled", BitType, false), C("is_instead_of_trigger", BitType, false));
+                C("is_disabled", TypeInfo.Bit, false), C("is_instead_of_trigger", TypeInfo.Bit, false));
             Register("sys", "sql_modules", (x, db) => db.Objects.OfType<ModuleObject>().Select(m => new object[] { m.ObjectId, m.Definition, true, true, m.IsSchemaBound }),
-                C("object_id", TypeInfo.Int, false), C("definition", MaxText), C("uses_ansi_nulls", BitType), C("uses_quoted_identifier", BitType),
-                C("is_schema_bound", BitType));
+                C("object_id", TypeInfo.Int, false), C("definition", MaxText), C("uses_ansi_nulls", TypeInfo.Bit), C("uses_quoted_identifier", TypeInfo.Bit),
+                C("is_schema_bound", TypeInfo.Bit));
 
             Register("sys", "columns", Columns,
                 C("object_id", TypeInfo.Int, false), C("name", Sysname), C("column_id", TypeInfo.Int, false), C("user_type_id", TypeInfo.Int, false),
                 C("max_length", SmallIntType, false), C("precision", TinyIntType, false), C("scale", TinyIntType, false),
-                C("collation_name", Sysname), C("is_nullable", BitType), C("is_ansi_padded", BitType, false), C("is_identity", BitType, false));
+                C("collation_name", Sysname), C("is_nullable", TypeInfo.Bit), C("is_ansi_padded", TypeInfo.Bit, false), C("is_identity", TypeInfo.Bit, false));
             Register("sys", "indexes", IndexRows,
                 C("object_id", TypeInfo.Int, false), C("name", Sysname), C("index_id", TypeInfo.Int, false), C("type", TinyIntType, false),
-                C("type_desc", Desc), C("is_unique", BitType), C("is_primary_key", BitType), C("is_unique_constraint", BitType));
+                C("type_desc", Desc), C("is_unique", TypeInfo.Bit), C("is_primary_key", TypeInfo.Bit), C("is_unique_constraint", TypeInfo.Bit));
             Register("sys", "index_columns", IndexColumnRows,
                 C("object_id", TypeInfo.Int, false), C("index_id", TypeInfo.Int, false), C("column_id", TypeInfo.Int, false),
-                C("key_ordinal", TinyIntType, false), C("is_descending_key", BitType));
+                C("key_ordinal", TinyIntType, false), C("is_descending_key", TypeInfo.Bit));
             Register("sys", "foreign_key_columns", ForeignKeyColumnRows,
                 C("constraint_object_id", TypeInfo.Int, false), C("constraint_column_id", TypeInfo.Int, false), C("parent_object_id", TypeInfo.Int, false),
                 C("parent_column_id", TypeInfo.Int, false), C("referenced_object_id", TypeInfo.Int, false), C("referenced_column_id", TypeInfo.Int, false));

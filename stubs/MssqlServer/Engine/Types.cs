@@ -22,11 +22,6 @@ namespace MssqlServer.Engine
             Cp1252 = Encoding.GetEncoding(1252);
         }
 
-        public static SqlType Of(SqlKind kind, int length = 0, byte precision = 0, byte scale = 0)
-        {
-            return new SqlType(kind, length, precision, scale);
-        }
-
         public static readonly SqlType Int = new SqlType(SqlKind.Int);
         public static readonly SqlType BigInt = new SqlType(SqlKind.BigInt);
         public static readonly SqlType Float = new SqlType(SqlKind.Float);
@@ -308,11 +303,6 @@ namespace MssqlServer.Engine
                 return r < 0 ? -1 : 1;
             r = string.CompareOrdinal(a.ToUpperInvariant(), b.ToUpperInvariant());
             return r < 0 ? -1 : r > 0 ? 1 : 0;
-        }
-
-        public static bool Equal(string a, string b)
-        {
-            return Compare(a, b) == 0;
         }
 
         /// <summary>The form that equal strings share (for hashing).</summary>

@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace MssqlServer.Engine
 {
-    internal static class TableWriter
+    internal static class ConstraintChecker
     {
         /// <summary>A key of column values that compares as SQL Server compares (CI strings).</summary>
         private sealed class Key : IEquatable<Key>
