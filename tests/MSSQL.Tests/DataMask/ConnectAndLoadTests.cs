@@ -8,7 +8,7 @@ using Xunit;
 namespace BelroRen.Tests.DataMask
 {
     /// <summary>
-    /// The Connect job: the connection test, the database list and the load of every table's
+    /// Connect: the connection test, the database list and the load of every table's
     /// columns into the TablesColumnsMasks DataSet.
     /// </summary>
     public class ConnectAndLoadTests

@@ -13,7 +13,7 @@ using Xunit;
 namespace BelroRen.Tests.DataMask
 {
     /// <summary>
-    /// The Execute masks job: each chosen mask's T-SQL runs on the database, one mask after the
+    /// Execute masks: each chosen mask's T-SQL runs on the database, one mask after the
     /// other, as the worker of ColumnMasks.ExecuteColumnMasks runs them, and the rows read back
     /// show what the mask promises.
     /// </summary>

@@ -7,7 +7,7 @@ using Xunit;
 namespace BelroRen.Tests.DataMask
 {
     /// <summary>
-    /// The rules the mask jobs rest on: which masks a column is offered, that every offered name
+    /// The rules the masks rest on: which masks a column is offered, that every offered name
     /// builds a mask, and the value checks of the mask dialog.
     /// </summary>
     public class MaskRulesTests

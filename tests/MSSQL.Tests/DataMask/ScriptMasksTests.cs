@@ -7,7 +7,7 @@ using Xunit;
 namespace BelroRen.Tests.DataMask
 {
     /// <summary>
-    /// The Script masks job: the masks chosen in the grid become one T-SQL script.
+    /// Script masks: the masks chosen in the grid become one T-SQL script.
     /// </summary>
     public class ScriptMasksTests
     {

@@ -12,7 +12,7 @@ using Xunit;
 namespace BelroRen.Tests.SchemaDiff
 {
     /// <summary>
-    /// The Compare job as the main window runs it: every kind's query of the SQLFetchStrings
+    /// Compare as the main window runs it: every kind's query of the SQLFetchStrings
     /// resource on both databases, the diff, the removal of ignored properties, the flags and
     /// the tree.
     /// </summary>

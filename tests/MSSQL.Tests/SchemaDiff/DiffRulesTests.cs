@@ -8,7 +8,7 @@ using Xunit;
 namespace BelroRen.Tests.SchemaDiff
 {
     /// <summary>
-    /// The Compare job's rules on two hand-made schemas: matching, missing rows both ways, the
+    /// The rules of Compare on two hand-made schemas: matching, missing rows both ways, the
     /// equivalence flags, the view filters and the tree built from them.
     /// </summary>
     public class DiffRulesTests

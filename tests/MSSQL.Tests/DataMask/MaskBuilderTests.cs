@@ -13,7 +13,7 @@ namespace BelroRen.Tests.DataMask
     /// <summary>
     /// Save, Open and Execute masks as the main window runs them, with its dialogs answered.
     /// </summary>
-    public class MaskBuilderJobsTests
+    public class MaskBuilderTests
     {
         /// <summary>The main window after Connect has loaded a database's tables.</summary>
         private sealed class Builder : FormMaskBuilder
