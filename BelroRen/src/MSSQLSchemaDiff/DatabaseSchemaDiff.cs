@@ -35,16 +35,16 @@ namespace BelroRen.MSSQLSchemaDiff {
             dtRightSchema = ds.Tables[RightTableName];
             dtDiffSchema = ds.Tables[DiffTablename];
 
-            DataRow[] rowExists2;
+            DataRow[] rowMatch;
             DataRow rowNew;
             foreach (DataRow row in dtLeftSchema.Rows)
             {
-                rowExists2 = dtRightSchema.Select("[ParentObjectName] = '" + EscapeFilterValue(row["ParentObjectName"]) +
+                rowMatch = dtRightSchema.Select("[ParentObjectName] = '" + EscapeFilterValue(row["ParentObjectName"]) +
                     "' AND [ObjectName] = '" + EscapeFilterValue(row["ObjectName"]) +
                     "' AND [PropertyName] = '" + EscapeFilterValue(row["PropertyName"]) + "'");
                 // When the right side holds duplicates of a key, only the first match is used and
                 // the others are ignored.
-                if (rowExists2.Count() != 0)
+                if (rowMatch.Count() != 0)
                 {
                     rowNew = dtDiffSchema.NewRow();
                     rowNew["ParentObjectType"] = row["ParentObjectType"];
@@ -53,16 +53,16 @@ namespace BelroRen.MSSQLSchemaDiff {
                     rowNew["ObjectName"] = row["ObjectName"];
                     rowNew["PropertyName"] = row["PropertyName"];
                     rowNew["PropertyValueLeft"] = row["PropertyValue"];
-                    rowNew["PropertyValueRight"] = rowExists2[0]["PropertyValue"];
+                    rowNew["PropertyValueRight"] = rowMatch[0]["PropertyValue"];
                     // The comparison ignores surrounding whitespace and case, so " NVARCHAR" and
                     // "nvarchar" count as equal. A DBNull value reads as an empty string here.
-                    if (rowExists2[0]["PropertyValue"].ToString().Trim().ToUpper() == row["PropertyValue"].ToString().Trim().ToUpper())
+                    if (rowMatch[0]["PropertyValue"].ToString().Trim().ToUpper() == row["PropertyValue"].ToString().Trim().ToUpper())
                     {
-                        rowNew["PropertyEquivalence"] = global::BelroRen.MSSQLSchemaDiff.Constants.operatorIsEqual;
+                        rowNew["PropertyEquivalence"] = Constants.operatorIsEqual;
                     }
                     else
                     {
-                        rowNew["PropertyEquivalence"] = global::BelroRen.MSSQLSchemaDiff.Constants.operatorIsUnequal;
+                        rowNew["PropertyEquivalence"] = Constants.operatorIsUnequal;
                     }
                     dtDiffSchema.Rows.Add(rowNew);
                 }
@@ -101,13 +101,13 @@ namespace BelroRen.MSSQLSchemaDiff {
                     if (CompareDirection == eCompareDirection.Left)
                     {
                         rowNew["PropertyValueLeft"] = drow["PropertyValue"];
-                        rowNew["PropertyEquivalence"] = global::BelroRen.MSSQLSchemaDiff.Constants.operatorMissingRight;
+                        rowNew["PropertyEquivalence"] = Constants.operatorMissingRight;
                         rowNew["PropertyValueRight"] = null;
                     }
                     else
                     {
                         rowNew["PropertyValueRight"] = drow["PropertyValue"];
-                        rowNew["PropertyEquivalence"] = global::BelroRen.MSSQLSchemaDiff.Constants.operatorMissingLeft;
+                        rowNew["PropertyEquivalence"] = Constants.operatorMissingLeft;
                         rowNew["PropertyValueLeft"] = null;
                     }
                     dtDiffSchema.Rows.Add(rowNew);
@@ -123,12 +123,12 @@ namespace BelroRen.MSSQLSchemaDiff {
         /// </summary>
         public static void HasEquivalence(ref DataSet ds, string DiffTablename)
         {
-            DataRow[] rowExists2 = ds.Tables[DiffTablename].Select("PropertyName = '(Exists)'");
+            DataRow[] rowExists = ds.Tables[DiffTablename].Select("PropertyName = '(Exists)'");
             DataTable baseTable = ds.Tables[DiffTablename];
             baseTable.DefaultView.AllowDelete = false;
             baseTable.DefaultView.AllowEdit = false;
             baseTable.DefaultView.AllowNew = false;
-            foreach (DataRow row in rowExists2)
+            foreach (DataRow row in rowExists)
             {
                 // Only table rows get ChildHas* flags. Children are found by ParentObjectName
                 // equal to the table's ObjectName, so the match is by name only and ignores type.

@@ -25,10 +25,10 @@ namespace BelroRen.MSSQLSchemaDiff
             // Each chosen kind adds an "OR" clause, and the leading "OR " is cut off below. With
             // no flag set the filter is empty and every row passes.
             strFilter =
-                (ShowEqual ? "OR PropertyEquivalence = '" + global::BelroRen.MSSQLSchemaDiff.Constants.operatorIsEqual + "'" : "") +
-                (ShowUnequal ? "OR PropertyEquivalence = '" + global::BelroRen.MSSQLSchemaDiff.Constants.operatorIsUnequal + "'" : "") +
-                (ShowMissingRight ? "OR PropertyEquivalence = '" + global::BelroRen.MSSQLSchemaDiff.Constants.operatorMissingRight + "'" : "") +
-                (ShowMissingLeft ? "OR PropertyEquivalence = '" + global::BelroRen.MSSQLSchemaDiff.Constants.operatorMissingLeft + "'" : "");
+                (ShowEqual ? "OR PropertyEquivalence = '" + Constants.operatorIsEqual + "'" : "") +
+                (ShowUnequal ? "OR PropertyEquivalence = '" + Constants.operatorIsUnequal + "'" : "") +
+                (ShowMissingRight ? "OR PropertyEquivalence = '" + Constants.operatorMissingRight + "'" : "") +
+                (ShowMissingLeft ? "OR PropertyEquivalence = '" + Constants.operatorMissingLeft + "'" : "");
 
             if (strFilter.StartsWith("OR "))
             {
@@ -55,7 +55,7 @@ namespace BelroRen.MSSQLSchemaDiff
                 {
                     strFilter = strFilter.Substring(3);
                 }
-                strFilter = "PropertyName = '(Exists)' AND PropertyEquivalence='" + global::BelroRen.MSSQLSchemaDiff.Constants.operatorIsEqual +
+                strFilter = "PropertyName = '(Exists)' AND PropertyEquivalence='" + Constants.operatorIsEqual +
                     "' AND (" + strFilter + ")";
                 fullTable.DefaultView.RowFilter = strFilter;
                 foreach (DataRowView rowExists in fullTable.DefaultView)

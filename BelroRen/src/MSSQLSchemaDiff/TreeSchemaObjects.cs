@@ -82,7 +82,7 @@ namespace BelroRen.MSSQLSchemaDiff
                     }
 
                     //Constraints
-                    var nodeSDest = AddNodeFolder(schemaTable, "CheckConstraint", ref nodeSrc, "Constraints", "Constraints", "'CheckConstraint','DefaultConstraint'", "ObjectFolders.ico");
+                    var nodeSrcConstraints = AddNodeFolder(schemaTable, "CheckConstraint", ref nodeSrc, "Constraints", "Constraints", "'CheckConstraint','DefaultConstraint'", "ObjectFolders.ico");
 
                     // Check and default constraints share the Constraints folder, whose count
                     // covers both types.
@@ -90,28 +90,28 @@ namespace BelroRen.MSSQLSchemaDiff
 
                     foreach (var cNode in listCheckConstraints)
                     {
-                        AddNode(ref nodeSDest, schemaTable, cNode, cNode, "ObjectCheckConstraints.ico");
+                        AddNode(ref nodeSrcConstraints, schemaTable, cNode, cNode, "ObjectCheckConstraints.ico");
                     }
 
                     var listDefaultConstraints = FetchChildObjectList("Schema.Table", "DefaultConstraint", schemaTable);
 
                     foreach (var cNode in listDefaultConstraints)
                     {
-                        AddNode(ref nodeSDest, schemaTable, cNode, cNode, "ObjectDefaultConstraints.ico");
+                        AddNode(ref nodeSrcConstraints, schemaTable, cNode, cNode, "ObjectDefaultConstraints.ico");
                     }
 
                     //Triggers
-                    var nodeSDest1 = AddNodeFolder(schemaTable, "Trigger", ref nodeSrc, "Triggers", "Triggers", "'Trigger'", "ObjectFolders.ico");
+                    var nodeSrcTriggers = AddNodeFolder(schemaTable, "Trigger", ref nodeSrc, "Triggers", "Triggers", "'Trigger'", "ObjectFolders.ico");
                     
                     var listTriggers = FetchChildObjectList("Schema.Table", "Trigger", schemaTable);
 
                     foreach (var cNode in listTriggers)
                     {
-                        AddNode(ref nodeSDest1, schemaTable, cNode, cNode, "ObjectTriggers.ico");
+                        AddNode(ref nodeSrcTriggers, schemaTable, cNode, cNode, "ObjectTriggers.ico");
                     }
 
                     //Indexes
-                    var nodeSDest2 = AddNodeFolder(schemaTable, "Index", ref nodeSrc, "Indexes", "Indexes", "'Index'", "ObjectFolders.ico");
+                    var nodeSrcIndexes = AddNodeFolder(schemaTable, "Index", ref nodeSrc, "Indexes", "Indexes", "'Index'", "ObjectFolders.ico");
 
                     var listIndexes = FetchChildObjectList("Schema.Table", "Index", schemaTable);
 
@@ -129,7 +129,7 @@ namespace BelroRen.MSSQLSchemaDiff
                             imageListKey = "ObjectIndexes.ico";
                         }
 
-                        AddNode(ref nodeSDest2, schemaTable, cNode, cNode, imageListKey);
+                        AddNode(ref nodeSrcIndexes, schemaTable, cNode, cNode, imageListKey);
                     }
                 }
 

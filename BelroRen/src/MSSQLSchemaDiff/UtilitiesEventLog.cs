@@ -61,17 +61,17 @@ namespace BelroRen.MSSQLSchemaDiff
         private static void ScrubPasswordsFromLogText(ref string LogText, string EndDelimiter)
         {
             //remove any sensitive password information from the log
-            var iString = LogText.IndexOf("Password=");
-            if (iString > 0)
+            var startIndexOfPassword = LogText.IndexOf("Password=");
+            if (startIndexOfPassword > 0)
             {
-                var endIndexOfPasswordValue = LogText.IndexOf(EndDelimiter, iString);
+                var endIndexOfPasswordValue = LogText.IndexOf(EndDelimiter, startIndexOfPassword);
                 if (endIndexOfPasswordValue < 0)
                 {
                     endIndexOfPasswordValue = LogText.Length;
                 }
 
-                var currentPasswordValue = LogText.Substring(iString, endIndexOfPasswordValue - iString);
-                var newPasswordValue = "Password=" + "******";
+                var currentPasswordValue = LogText.Substring(startIndexOfPassword, endIndexOfPasswordValue - startIndexOfPassword);
+                var newPasswordValue = "Password=******";
                 LogText = LogText.Replace(currentPasswordValue, newPasswordValue);
             }
         }

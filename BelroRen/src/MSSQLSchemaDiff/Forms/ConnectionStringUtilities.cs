@@ -178,7 +178,7 @@ namespace BelroRen.MSSQLSchemaDiff.Forms
 			SqlCommand cmd = null;
 
             // Saved before Clear so the previous choice can be restored if it is still listed.
-            string cmbd = cmb.Text;
+            string databaseChosen = cmb.Text;
 			try
 			{
 				cmb.Items.Clear();
@@ -211,9 +211,9 @@ namespace BelroRen.MSSQLSchemaDiff.Forms
 						}
 					}
 
-					if (cmb.FindStringExact(cmbd) >= 0)
+					if (cmb.FindStringExact(databaseChosen) >= 0)
 					{
-						cmb.Text = cmbd;
+						cmb.Text = databaseChosen;
 					}
 					else
 					{

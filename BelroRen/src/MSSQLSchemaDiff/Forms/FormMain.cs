@@ -262,7 +262,7 @@ namespace BelroRen.MSSQLSchemaDiff.Forms
             {
                 // Rows whose trimmed equivalence value is "==" are drawn black; every other value,
                 // including the missing-side operators, is drawn red.
-                if (row.Cells["PropertyEquivalence"].Value.ToString().Trim() == "==")
+                if (row.Cells["PropertyEquivalence"].Value.ToString().Trim() == Constants.operatorIsEqual)
                 {
                     row.DefaultCellStyle.ForeColor = Color.Black;
                 }
@@ -604,7 +604,7 @@ namespace BelroRen.MSSQLSchemaDiff.Forms
                 // makes RunWorkerCompleted report "Processing cancelled." and not an error.
                 if (_StatusBox.Cancel) { e.Cancel = true; return; }
                 SQLFetchStrings sql = new SQLFetchStrings();
-                sql.SQLFetchXML = Properties.Resources.SQLFetchStrings_2008.ToString();
+                sql.SQLFetchXML = Properties.Resources.SQLFetchStrings_2008;
 
                 //Reset the containers
                 while (_DataSetSchemaObjects.Tables.Count > 0)
@@ -644,13 +644,13 @@ namespace BelroRen.MSSQLSchemaDiff.Forms
                     bw_UpdateStatusBox(ref currentStep, totalSteps, "Add Left Table Properties");
                     if (_StatusBox.Cancel) { e.Cancel = true; return; }
                     // * populate the source database's schema object table with schema
-                    tSQL = sql.GetSetting("TableObjects").ToString();
+                    tSQL = sql.GetSetting("TableObjects");
                     DatabaseSchemaFactory.FetchSchemaObjects(ref conLeftDatabase, ref dtLeftDatabase, tSQL);
 
                     bw_UpdateStatusBox(ref currentStep, totalSteps, "Add Right Table Properties");
                     if (_StatusBox.Cancel) { e.Cancel = true; return; }
                     // * populate the target database's schema object table with schema
-                    tSQL = sql.GetSetting("TableObjects").ToString();
+                    tSQL = sql.GetSetting("TableObjects");
                     DatabaseSchemaFactory.FetchSchemaObjects(ref conRightDatabase, ref dtRightDatabase, tSQL);
                 } // + TableObjects
 
@@ -659,13 +659,13 @@ namespace BelroRen.MSSQLSchemaDiff.Forms
                     bw_UpdateStatusBox(ref currentStep, totalSteps, "Add Left Column Properties");
                     if (_StatusBox.Cancel) { e.Cancel = true; return; }
                     // * populate the source database's schema object table with schema
-                    tSQL = sql.GetSetting("ColumnObjects").ToString();
+                    tSQL = sql.GetSetting("ColumnObjects");
                     DatabaseSchemaFactory.FetchSchemaObjects(ref conLeftDatabase, ref dtLeftDatabase, tSQL);
 
                     bw_UpdateStatusBox(ref currentStep, totalSteps, "Add Right Column Properties");
                     if (_StatusBox.Cancel) { e.Cancel = true; return; }
                     // * populate the target database's schema object table with schema
-                    tSQL = sql.GetSetting("ColumnObjects").ToString();
+                    tSQL = sql.GetSetting("ColumnObjects");
                     DatabaseSchemaFactory.FetchSchemaObjects(ref conRightDatabase, ref dtRightDatabase, tSQL);
                 } // + ColumnObjects
 
@@ -674,13 +674,13 @@ namespace BelroRen.MSSQLSchemaDiff.Forms
                     bw_UpdateStatusBox(ref currentStep, totalSteps, "Add Left Key Properties");
                     if (_StatusBox.Cancel) { e.Cancel = true; return; }
                     // * populate the source database's schema object table with schema
-                    tSQL = sql.GetSetting("KeyObjects").ToString();
+                    tSQL = sql.GetSetting("KeyObjects");
                     DatabaseSchemaFactory.FetchSchemaObjects(ref conLeftDatabase, ref dtLeftDatabase, tSQL);
 
                     bw_UpdateStatusBox(ref currentStep, totalSteps, "Add Right Key Properties");
                     if (_StatusBox.Cancel) { e.Cancel = true; return; }
                     // * populate the target database's schema object table with schema
-                    tSQL = sql.GetSetting("KeyObjects").ToString();
+                    tSQL = sql.GetSetting("KeyObjects");
                     DatabaseSchemaFactory.FetchSchemaObjects(ref conRightDatabase, ref dtRightDatabase, tSQL);
                 } // + KeyObjects
 
@@ -689,13 +689,13 @@ namespace BelroRen.MSSQLSchemaDiff.Forms
                     bw_UpdateStatusBox(ref currentStep, totalSteps, "Add Left Check Constraint Properties");
                     if (_StatusBox.Cancel) { e.Cancel = true; return; }
                     // * populate the source database's schema object table with schema
-                    tSQL = sql.GetSetting("CheckConstraintObjects").ToString();
+                    tSQL = sql.GetSetting("CheckConstraintObjects");
                     DatabaseSchemaFactory.FetchSchemaObjects(ref conLeftDatabase, ref dtLeftDatabase, tSQL);
 
                     bw_UpdateStatusBox(ref currentStep, totalSteps, "Add Right Check Constraint Properties");
                     if (_StatusBox.Cancel) { e.Cancel = true; return; }
                     // * populate the target database's schema object table with schema
-                    tSQL = sql.GetSetting("CheckConstraintObjects").ToString();
+                    tSQL = sql.GetSetting("CheckConstraintObjects");
                     DatabaseSchemaFactory.FetchSchemaObjects(ref conRightDatabase, ref dtRightDatabase, tSQL);
                 } // + CheckConstraintObjects
 
@@ -704,13 +704,13 @@ namespace BelroRen.MSSQLSchemaDiff.Forms
                     bw_UpdateStatusBox(ref currentStep, totalSteps, "Add Left Trigger Properties");
                     if (_StatusBox.Cancel) { e.Cancel = true; return; }
                     // * populate the source database's schema object table with schema
-                    tSQL = sql.GetSetting("TriggerObjects").ToString();
+                    tSQL = sql.GetSetting("TriggerObjects");
                     DatabaseSchemaFactory.FetchSchemaObjects(ref conLeftDatabase, ref dtLeftDatabase, tSQL);
 
                     bw_UpdateStatusBox(ref currentStep, totalSteps, "Add Right Trigger Properties");
                     if (_StatusBox.Cancel) { e.Cancel = true; return; }
                     // * populate the target database's schema object table with schema
-                    tSQL = sql.GetSetting("TriggerObjects").ToString();
+                    tSQL = sql.GetSetting("TriggerObjects");
                     DatabaseSchemaFactory.FetchSchemaObjects(ref conRightDatabase, ref dtRightDatabase, tSQL);
                 } // + TriggerObjects
 
@@ -719,13 +719,13 @@ namespace BelroRen.MSSQLSchemaDiff.Forms
                     bw_UpdateStatusBox(ref currentStep, totalSteps, "Add Left Index Properties");
                     if (_StatusBox.Cancel) { e.Cancel = true; return; }
                     // * populate the source database's schema object table with schema
-                    tSQL = sql.GetSetting("IndexObjects").ToString();
+                    tSQL = sql.GetSetting("IndexObjects");
                     DatabaseSchemaFactory.FetchSchemaObjects(ref conLeftDatabase, ref dtLeftDatabase, tSQL);
 
                     bw_UpdateStatusBox(ref currentStep, totalSteps, "Add Right Index Properties");
                     if (_StatusBox.Cancel) { e.Cancel = true; return; }
                     // * populate the target database's schema object table with schema
-                    tSQL = sql.GetSetting("IndexObjects").ToString();
+                    tSQL = sql.GetSetting("IndexObjects");
                     DatabaseSchemaFactory.FetchSchemaObjects(ref conRightDatabase, ref dtRightDatabase, tSQL);
                 } // + IndexObjects
 
@@ -734,13 +734,13 @@ namespace BelroRen.MSSQLSchemaDiff.Forms
                     bw_UpdateStatusBox(ref currentStep, totalSteps, "Add Left View Properties");
                     if (_StatusBox.Cancel) { e.Cancel = true; return; }
                     // * populate the source database's schema object table with schema
-                    tSQL = sql.GetSetting("ViewObjects").ToString();
+                    tSQL = sql.GetSetting("ViewObjects");
                     DatabaseSchemaFactory.FetchSchemaObjects(ref conLeftDatabase, ref dtLeftDatabase, tSQL);
 
                     bw_UpdateStatusBox(ref currentStep, totalSteps, "Add Right View Properties");
                     if (_StatusBox.Cancel) { e.Cancel = true; return; }
                     // * populate the target database's schema object table with schema
-                    tSQL = sql.GetSetting("ViewObjects").ToString();
+                    tSQL = sql.GetSetting("ViewObjects");
                     DatabaseSchemaFactory.FetchSchemaObjects(ref conRightDatabase, ref dtRightDatabase, tSQL);
                 } // + ViewObjects
 
@@ -749,13 +749,13 @@ namespace BelroRen.MSSQLSchemaDiff.Forms
                     bw_UpdateStatusBox(ref currentStep, totalSteps, "Add Left Synonym Properties");
                     if (_StatusBox.Cancel) { e.Cancel = true; return; }
                     // * populate the source database's schema object table with schema
-                    tSQL = sql.GetSetting("SynonymObjects").ToString();
+                    tSQL = sql.GetSetting("SynonymObjects");
                     DatabaseSchemaFactory.FetchSchemaObjects(ref conLeftDatabase, ref dtLeftDatabase, tSQL);
 
                     bw_UpdateStatusBox(ref currentStep, totalSteps, "Add Right Synonym Properties");
                     if (_StatusBox.Cancel) { e.Cancel = true; return; }
                     // * populate the target database's schema object table with schema
-                    tSQL = sql.GetSetting("SynonymObjects").ToString();
+                    tSQL = sql.GetSetting("SynonymObjects");
                     DatabaseSchemaFactory.FetchSchemaObjects(ref conRightDatabase, ref dtRightDatabase, tSQL);
                 } // + SynonymObjects
 
@@ -764,25 +764,25 @@ namespace BelroRen.MSSQLSchemaDiff.Forms
                     bw_UpdateStatusBox(ref currentStep, totalSteps, "Add Left Stored Procedure Properties");
                     if (_StatusBox.Cancel) { e.Cancel = true; return; }
                     // * populate the source database's schema object table with schema
-                    tSQL = sql.GetSetting("StoredProcedureObjects").ToString();
+                    tSQL = sql.GetSetting("StoredProcedureObjects");
                     DatabaseSchemaFactory.FetchSchemaObjects(ref conLeftDatabase, ref dtLeftDatabase, tSQL);
 
                     bw_UpdateStatusBox(ref currentStep, totalSteps, "Add Left Function Properties");
                     if (_StatusBox.Cancel) { e.Cancel = true; return; }
                     // * populate the source database's schema object table with schema
-                    tSQL = sql.GetSetting("FunctionObjects").ToString();
+                    tSQL = sql.GetSetting("FunctionObjects");
                     DatabaseSchemaFactory.FetchSchemaObjects(ref conLeftDatabase, ref dtLeftDatabase, tSQL);
 
                     bw_UpdateStatusBox(ref currentStep, totalSteps, "Add Right Stored Procedure Properties");
                     if (_StatusBox.Cancel) { e.Cancel = true; return; }
                     // * populate the target database's schema object table with schema
-                    tSQL = sql.GetSetting("StoredProcedureObjects").ToString();
+                    tSQL = sql.GetSetting("StoredProcedureObjects");
                     DatabaseSchemaFactory.FetchSchemaObjects(ref conRightDatabase, ref dtRightDatabase, tSQL);
 
                     bw_UpdateStatusBox(ref currentStep, totalSteps, "Add Right Function Properties");
                     if (_StatusBox.Cancel) { e.Cancel = true; return; }
                     // * populate the target database's schema object table with schema
-                    tSQL = sql.GetSetting("FunctionObjects").ToString();
+                    tSQL = sql.GetSetting("FunctionObjects");
                     DatabaseSchemaFactory.FetchSchemaObjects(ref conRightDatabase, ref dtRightDatabase, tSQL);
                 } // + StoredProcedureObjects FunctionObjects
 
@@ -791,25 +791,25 @@ namespace BelroRen.MSSQLSchemaDiff.Forms
                     bw_UpdateStatusBox(ref currentStep, totalSteps, "Add Left User Properties");
                     if (_StatusBox.Cancel) { e.Cancel = true; return; }
                     // * populate the source database's schema object table with schema
-                    tSQL = sql.GetSetting("UserObjects").ToString();
+                    tSQL = sql.GetSetting("UserObjects");
                     DatabaseSchemaFactory.FetchSchemaObjects(ref conLeftDatabase, ref dtLeftDatabase, tSQL);
 
                     bw_UpdateStatusBox(ref currentStep, totalSteps, "Add Left Role Properties");
                     if (_StatusBox.Cancel) { e.Cancel = true; return; }
                     // * populate the source database's schema object table with schema
-                    tSQL = sql.GetSetting("RoleObjects").ToString();
+                    tSQL = sql.GetSetting("RoleObjects");
                     DatabaseSchemaFactory.FetchSchemaObjects(ref conLeftDatabase, ref dtLeftDatabase, tSQL);
 
                     bw_UpdateStatusBox(ref currentStep, totalSteps, "Add Right User Properties");
                     if (_StatusBox.Cancel) { e.Cancel = true; return; }
                     // * populate the target database's schema object table with schema
-                    tSQL = sql.GetSetting("UserObjects").ToString();
+                    tSQL = sql.GetSetting("UserObjects");
                     DatabaseSchemaFactory.FetchSchemaObjects(ref conRightDatabase, ref dtRightDatabase, tSQL);
 
                     bw_UpdateStatusBox(ref currentStep, totalSteps, "Add Right Role Properties");
                     if (_StatusBox.Cancel) { e.Cancel = true; return; }
                     // * populate the target database's schema object table with schema
-                    tSQL = sql.GetSetting("RoleObjects").ToString();
+                    tSQL = sql.GetSetting("RoleObjects");
                     DatabaseSchemaFactory.FetchSchemaObjects(ref conRightDatabase, ref dtRightDatabase, tSQL);
                 } // + UserObjects RoleObjects
 
@@ -1008,14 +1008,14 @@ namespace BelroRen.MSSQLSchemaDiff.Forms
                 Properties.Settings.Default.Options_RightConnectionString = frm.RightConnectionString;
 
                 //maintain the history list///////////////////////////////
-                Boolean classExists = false;
+                Boolean alreadyExistsInList = false;
                 // History is kept by server name only. The database and login parts are held in
                 // the saved connection strings.
                 String tmpServer = frm.LeftServerName;
                 //if the new value is already listed at the top, do nothing
                 if (Properties.Settings.Default.LeftPriorServer1 == tmpServer)
                 {
-                    classExists = true;
+                    alreadyExistsInList = true;
                 }
                 else
                 {
@@ -1025,21 +1025,21 @@ namespace BelroRen.MSSQLSchemaDiff.Forms
                 }
                 // nmBuffer is only scratch space for SetPropertyPriorServer. swapBuffer holds the
                 // old top entry, which moves into slot 2 unless the top entry already matched.
-                Properties.Settings.Default.LeftPriorServer2 = SetPropertyPriorServer(Properties.Settings.Default.LeftPriorServer2, tmpServer, ref nmBuffer, ref swapBuffer, ref classExists);
-                Properties.Settings.Default.LeftPriorServer3 = SetPropertyPriorServer(Properties.Settings.Default.LeftPriorServer3, tmpServer, ref nmBuffer, ref swapBuffer, ref classExists);
-                Properties.Settings.Default.LeftPriorServer4 = SetPropertyPriorServer(Properties.Settings.Default.LeftPriorServer4, tmpServer, ref nmBuffer, ref swapBuffer, ref classExists);
-                Properties.Settings.Default.LeftPriorServer5 = SetPropertyPriorServer(Properties.Settings.Default.LeftPriorServer5, tmpServer, ref nmBuffer, ref swapBuffer, ref classExists);
-                Properties.Settings.Default.LeftPriorServer6 = SetPropertyPriorServer(Properties.Settings.Default.LeftPriorServer6, tmpServer, ref nmBuffer, ref swapBuffer, ref classExists);
-                Properties.Settings.Default.LeftPriorServer7 = SetPropertyPriorServer(Properties.Settings.Default.LeftPriorServer7, tmpServer, ref nmBuffer, ref swapBuffer, ref classExists);
+                Properties.Settings.Default.LeftPriorServer2 = SetPropertyPriorServer(Properties.Settings.Default.LeftPriorServer2, tmpServer, ref nmBuffer, ref swapBuffer, ref alreadyExistsInList);
+                Properties.Settings.Default.LeftPriorServer3 = SetPropertyPriorServer(Properties.Settings.Default.LeftPriorServer3, tmpServer, ref nmBuffer, ref swapBuffer, ref alreadyExistsInList);
+                Properties.Settings.Default.LeftPriorServer4 = SetPropertyPriorServer(Properties.Settings.Default.LeftPriorServer4, tmpServer, ref nmBuffer, ref swapBuffer, ref alreadyExistsInList);
+                Properties.Settings.Default.LeftPriorServer5 = SetPropertyPriorServer(Properties.Settings.Default.LeftPriorServer5, tmpServer, ref nmBuffer, ref swapBuffer, ref alreadyExistsInList);
+                Properties.Settings.Default.LeftPriorServer6 = SetPropertyPriorServer(Properties.Settings.Default.LeftPriorServer6, tmpServer, ref nmBuffer, ref swapBuffer, ref alreadyExistsInList);
+                Properties.Settings.Default.LeftPriorServer7 = SetPropertyPriorServer(Properties.Settings.Default.LeftPriorServer7, tmpServer, ref nmBuffer, ref swapBuffer, ref alreadyExistsInList);
 
                 // Reset before the right-hand list so that a match in the left list does not stop
                 // the right list from shifting.
-                classExists = false;
+                alreadyExistsInList = false;
                 tmpServer = frm.RightServerName;
                 //if the new value is already listed at the top, do nothing
                 if (Properties.Settings.Default.RightPriorServer1 == tmpServer)
                 {
-                    classExists = true;
+                    alreadyExistsInList = true;
                 }
                 else
                 {
@@ -1047,12 +1047,12 @@ namespace BelroRen.MSSQLSchemaDiff.Forms
                     swapBuffer = Properties.Settings.Default.RightPriorServer1;
                     Properties.Settings.Default.RightPriorServer1 = tmpServer;
                 }
-                Properties.Settings.Default.RightPriorServer2 = SetPropertyPriorServer(Properties.Settings.Default.RightPriorServer2, tmpServer, ref nmBuffer, ref swapBuffer, ref classExists);
-                Properties.Settings.Default.RightPriorServer3 = SetPropertyPriorServer(Properties.Settings.Default.RightPriorServer3, tmpServer, ref nmBuffer, ref swapBuffer, ref classExists);
-                Properties.Settings.Default.RightPriorServer4 = SetPropertyPriorServer(Properties.Settings.Default.RightPriorServer4, tmpServer, ref nmBuffer, ref swapBuffer, ref classExists);
-                Properties.Settings.Default.RightPriorServer5 = SetPropertyPriorServer(Properties.Settings.Default.RightPriorServer5, tmpServer, ref nmBuffer, ref swapBuffer, ref classExists);
-                Properties.Settings.Default.RightPriorServer6 = SetPropertyPriorServer(Properties.Settings.Default.RightPriorServer6, tmpServer, ref nmBuffer, ref swapBuffer, ref classExists);
-                Properties.Settings.Default.RightPriorServer7 = SetPropertyPriorServer(Properties.Settings.Default.RightPriorServer7, tmpServer, ref nmBuffer, ref swapBuffer, ref classExists);
+                Properties.Settings.Default.RightPriorServer2 = SetPropertyPriorServer(Properties.Settings.Default.RightPriorServer2, tmpServer, ref nmBuffer, ref swapBuffer, ref alreadyExistsInList);
+                Properties.Settings.Default.RightPriorServer3 = SetPropertyPriorServer(Properties.Settings.Default.RightPriorServer3, tmpServer, ref nmBuffer, ref swapBuffer, ref alreadyExistsInList);
+                Properties.Settings.Default.RightPriorServer4 = SetPropertyPriorServer(Properties.Settings.Default.RightPriorServer4, tmpServer, ref nmBuffer, ref swapBuffer, ref alreadyExistsInList);
+                Properties.Settings.Default.RightPriorServer5 = SetPropertyPriorServer(Properties.Settings.Default.RightPriorServer5, tmpServer, ref nmBuffer, ref swapBuffer, ref alreadyExistsInList);
+                Properties.Settings.Default.RightPriorServer6 = SetPropertyPriorServer(Properties.Settings.Default.RightPriorServer6, tmpServer, ref nmBuffer, ref swapBuffer, ref alreadyExistsInList);
+                Properties.Settings.Default.RightPriorServer7 = SetPropertyPriorServer(Properties.Settings.Default.RightPriorServer7, tmpServer, ref nmBuffer, ref swapBuffer, ref alreadyExistsInList);
 
                 Properties.Settings.Default.Save();
                 //end maintenance of the history list///////////////////////////////
@@ -1162,12 +1162,11 @@ namespace BelroRen.MSSQLSchemaDiff.Forms
                 frm = new FormDiffViewer();
                 frm.ParentFormName = this.Name;
                 //load the key value properties
-                Int32 rownum = DataGridSchemaObjects.CurrentRow.Index;
-                String PropertyName = DataGridSchemaObjects["PropertyName", rownum].Value.ToString();
-                String PropertyValueLeft = DataGridSchemaObjects["PropertyValueLeft", rownum].Value.ToString();
-                String PropertyValueRight = DataGridSchemaObjects["PropertyValueRight", rownum].Value.ToString();
-                String ObjectName = DataGridSchemaObjects["ObjectName", rownum].Value.ToString();
-                String ObjectType = DataGridSchemaObjects["ObjectType", rownum].Value.ToString();
+                String PropertyName = DataGridSchemaObjects["PropertyName", currentRow].Value.ToString();
+                String PropertyValueLeft = DataGridSchemaObjects["PropertyValueLeft", currentRow].Value.ToString();
+                String PropertyValueRight = DataGridSchemaObjects["PropertyValueRight", currentRow].Value.ToString();
+                String ObjectName = DataGridSchemaObjects["ObjectName", currentRow].Value.ToString();
+                String ObjectType = DataGridSchemaObjects["ObjectType", currentRow].Value.ToString();
                 String frmCaption = ObjectName + "." + PropertyName;
                 frm.FormCaption = frmCaption;
                 frm.LeftDatabaseValue = PropertyValueLeft;
@@ -1209,17 +1208,17 @@ namespace BelroRen.MSSQLSchemaDiff.Forms
         /// then rebuilds the grid's column settings and its two image columns.
         /// </summary>
         private void LoadDataGridWithSchemaObjects()
-        { // * Sub LoadDataGridWithColumnsAndMasks
+        { // * Sub LoadDataGridWithSchemaObjects
             try
             {
-                string SQLSource = ObjectTree.SelectedNode.Text;
-                string SQLTarget = "";
+                string objectName = ObjectTree.SelectedNode.Text;
+                string parentObjectName = "";
                 // A level-4 node three levels below the "Tables" node is a child of a table, such
                 // as a column or key. Its grandparent's Name is the table, which is matched
                 // against ParentObjectName. For every other node ParentObjectName must be empty.
-                if (ObjectTree.SelectedNode.Level == 4 && ObjectTree.SelectedNode.Parent.Parent.Parent.Name.ToString() == "Tables")
+                if (ObjectTree.SelectedNode.Level == 4 && ObjectTree.SelectedNode.Parent.Parent.Parent.Name == "Tables")
                 {
-                    SQLTarget = ObjectTree.SelectedNode.Parent.Parent.Name.ToString();
+                    parentObjectName = ObjectTree.SelectedNode.Parent.Parent.Name;
                 }
 
                 //turn on filters - remove the trailing comma, also
@@ -1235,9 +1234,9 @@ namespace BelroRen.MSSQLSchemaDiff.Forms
                 DataGridSchemaObjects.DataSource = _DataSetSchemaObjects.Tables["SchemaDiff"];
 
                 ((DataTable)DataGridSchemaObjects.DataSource).DefaultView.RowFilter = "ObjectName='"
-                                                                                        + SQLSource.Replace("'", "''") + "'"
+                                                                                        + objectName.Replace("'", "''") + "'"
                                                                                         + " AND ParentObjectName='"
-                                                                                        + SQLTarget.Replace("'", "''") + "'"
+                                                                                        + parentObjectName.Replace("'", "''") + "'"
                                                                                         + " AND PropertyEquivalence IN("
                                                                                         + SQLWhereClause + ")";
 
@@ -1349,7 +1348,7 @@ namespace BelroRen.MSSQLSchemaDiff.Forms
                 ex.Data["Location"] = "[FormMain.cs].[LoadDataGridWithColumnsAndMasks]";
                 throw;
             }
-        } // * Sub LoadDataGridWithColumnsAndMasks
+        } // * Sub LoadDataGridWithSchemaObjects
 
         /// <summary>
         /// Painting also reloads the tree with the current filters and brings the menu check marks

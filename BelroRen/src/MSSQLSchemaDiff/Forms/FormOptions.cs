@@ -10,7 +10,7 @@ namespace BelroRen.MSSQLSchemaDiff.Forms
         /// handler here returns without cascading. It is static, so it spans all open instances of
         /// this form.
         /// </summary>
-        public static bool Singleton;
+        public static bool SuppressCascade;
         /// <summary>
         /// Holds the last assigned options object; the Options getter writes the current checkbox
         /// states back into this same instance before returning it.
@@ -57,7 +57,7 @@ namespace BelroRen.MSSQLSchemaDiff.Forms
                 // Suppress the parent/child handlers while loading, so each box takes exactly the
                 // stored value; without this, loading CompareTables=false would clear every table
                 // child before their own stored values are applied.
-                Singleton = true;
+                SuppressCascade = true;
                 chkTables.Checked = optionsSelected.CompareTables;
                 chkColumns.Checked = optionsSelected.CompareColumns;
                 chkIndexes.Checked = optionsSelected.CompareIndexes;
@@ -79,7 +79,7 @@ namespace BelroRen.MSSQLSchemaDiff.Forms
                 chkIgnoreAnsiPadding.Checked = optionsSelected.IgnoreAnsiPadding;
                 // Clear the flag only after every box is assigned, or later assignments would
                 // start cascading again.
-                Singleton = false;
+                SuppressCascade = false;
             }
         }
 
@@ -108,20 +108,20 @@ namespace BelroRen.MSSQLSchemaDiff.Forms
         /// </summary>
         private void chkTables_CheckedChanged(object sender, EventArgs e)
         {
-            if (Singleton)
+            if (SuppressCascade)
             {
                 return;
             }
             // Raise the flag before assigning children, since each child assignment fires its own
             // CheckedChanged, which would otherwise run SetParentCheckbox and could uncheck Tables
             // midway; with the flag up those handlers return at once.
-            Singleton = true;
+            SuppressCascade = true;
             chkColumns.Checked = chkTables.Checked;
             chkIndexes.Checked = chkTables.Checked;
             chkKeys.Checked = chkTables.Checked;
             chkTriggers.Checked = chkTables.Checked;
             chkCheckConstraints.Checked = chkTables.Checked;
-            Singleton = false;
+            SuppressCascade = false;
         }
 
         /// <summary>
@@ -171,16 +171,16 @@ namespace BelroRen.MSSQLSchemaDiff.Forms
         /// </summary>
         private void chkSecurity_CheckedChanged(object sender, EventArgs e)
         {
-            if (Singleton)
+            if (SuppressCascade)
             {
                 return;
             }
-            Singleton = true;
+            SuppressCascade = true;
             // Users and Roles have no handler of their own, so only this group-to-item direction
             // exists for them.
             chkUsers.Checked = chkSecurity.Checked;
             chkRoles.Checked = chkSecurity.Checked;
-            Singleton = false;
+            SuppressCascade = false;
         }
 
         /// <summary>
@@ -188,16 +188,16 @@ namespace BelroRen.MSSQLSchemaDiff.Forms
         /// </summary>
         private void chkProgrammability_CheckedChanged(object sender, EventArgs e)
         {
-            if (Singleton)
+            if (SuppressCascade)
             {
                 return;
             }
-            Singleton = true;
+            SuppressCascade = true;
             // Stored Procedures and Functions have no handler, so checking one does not check
             // Programmability.
             chkStoredProcedures.Checked = chkProgrammability.Checked;
             chkFunctions.Checked = chkProgrammability.Checked;
-            Singleton = false;
+            SuppressCascade = false;
         }
 
         /// <summary>
@@ -208,9 +208,9 @@ namespace BelroRen.MSSQLSchemaDiff.Forms
         {
             // Skip when a cascade is already in progress, so setting the parent below does not
             // re-enter the parent's handler and overwrite the children.
-            if (Singleton)
+            if (SuppressCascade)
                 return;
-            Singleton = true;
+            SuppressCascade = true;
             // Nothing to do when both this child and the parent are checked.
             if (!chkMe.Checked || !chkParent.Checked)
             {
@@ -234,7 +234,7 @@ namespace BelroRen.MSSQLSchemaDiff.Forms
                 }
             }
 
-            Singleton = false;
+            SuppressCascade = false;
         } // SetParentCheckbox()
 
         /// <summary>
@@ -244,9 +244,9 @@ namespace BelroRen.MSSQLSchemaDiff.Forms
             ref CheckBox chkMe, ref CheckBox chk2, ref CheckBox chk3,
             ref CheckBox chk4, ref CheckBox chk5)
         {
-            if (Singleton)
+            if (SuppressCascade)
                 return;
-            Singleton = true;
+            SuppressCascade = true;
             // Same rules as the two-sibling overload, extended to the four other children of
             // Tables.
             if (!chkMe.Checked || !chkParent.Checked)
@@ -275,7 +275,7 @@ namespace BelroRen.MSSQLSchemaDiff.Forms
                 }
             }
 
-            Singleton = false;
+            SuppressCascade = false;
         } // SetParentCheckbox()
 
         #endregion

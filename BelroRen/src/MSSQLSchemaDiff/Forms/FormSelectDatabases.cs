@@ -188,8 +188,7 @@ namespace BelroRen.MSSQLSchemaDiff.Forms
          {
             // Reads the controls directly rather than the backing fields, so typing into the boxes
             // changes the connection string even if the matching property setter was never called.
-            var str = GetConnectionString(cmbLeftServerName.Text, rbLeftUseWindowsAuthentication.Checked, cmbLeftUserName.Text, txtLeftPassword.Text, cmbLeftDatabaseName.Text);
-            return str;
+            return GetConnectionString(cmbLeftServerName.Text, rbLeftUseWindowsAuthentication.Checked, cmbLeftUserName.Text, txtLeftPassword.Text, cmbLeftDatabaseName.Text);
          }
          set { _LeftConnectionStringField = value; }
       }
@@ -197,8 +196,7 @@ namespace BelroRen.MSSQLSchemaDiff.Forms
       {
          get
          {
-            var str = GetConnectionString(cmbRightServerName.Text, rbRightUseWindowsAuthentication.Checked, cmbRightUserName.Text, txtRightPassword.Text, cmbRightDatabaseName.Text);
-            return str;
+            return GetConnectionString(cmbRightServerName.Text, rbRightUseWindowsAuthentication.Checked, cmbRightUserName.Text, txtRightPassword.Text, cmbRightDatabaseName.Text);
          }
          set { _RightConnectionStringField = value; }
       }
