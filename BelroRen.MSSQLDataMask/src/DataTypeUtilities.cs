@@ -23,8 +23,7 @@ namespace BelroRen.MSSQLDataMask
                 case "int":
                     return int.MinValue.ToString();
                 case "smallint":
-                    short s = short.MinValue;
-                    return s.ToString();
+                    return short.MinValue.ToString();
                 // tinyint is unsigned, so its range is 0 to 255.
                 case "tinyint":
                     return "0";
@@ -34,8 +33,7 @@ namespace BelroRen.MSSQLDataMask
                     return double.MinValue.ToString();
                 case "decimal":
                 case "numeric":
-                    Decimal deci = Decimal.MinValue;
-                    return deci.ToString();
+                    return Decimal.MinValue.ToString();
                 case "money":
                     return (-922337203685477.5808m).ToString();
                 case "smallmoney":
@@ -45,10 +43,9 @@ namespace BelroRen.MSSQLDataMask
                 case "smalldatetime":
                     return new DateTime(1900, 1, 1).ToString();
                 case "date":
-                    DateTime d = DateTime.MinValue;
                     // DateTime.MinValue is midnight on 1 January of year 1, formatted in the
                     // current culture.
-                    return d.ToString();
+                    return DateTime.MinValue.ToString();
                 default:
                     return "n/a";
             }
@@ -63,8 +60,7 @@ namespace BelroRen.MSSQLDataMask
                 case "int":
                     return int.MaxValue.ToString();
                 case "smallint":
-                    short s = short.MaxValue;
-                    return s.ToString();
+                    return short.MaxValue.ToString();
                 case "tinyint":
                     return "255";
                 case "real":
@@ -73,8 +69,7 @@ namespace BelroRen.MSSQLDataMask
                     return double.MaxValue.ToString();
                 case "decimal":
                 case "numeric":
-                    Decimal deci = Decimal.MaxValue;
-                    return deci.ToString();
+                    return Decimal.MaxValue.ToString();
                 case "money":
                     return (922337203685477.5807m).ToString();
                 case "smallmoney":
@@ -83,8 +78,7 @@ namespace BelroRen.MSSQLDataMask
                     return new DateTime(2079, 6, 6, 23, 59, 0).ToString();
                 case "datetime":
                 case "date":
-                    DateTime d = DateTime.MaxValue;
-                    return d.ToString();
+                    return DateTime.MaxValue.ToString();
                 default:
                     return "n/a";
             }
@@ -105,8 +99,7 @@ namespace BelroRen.MSSQLDataMask
                 case "int":
                     return int.MaxValue.ToString().Length;
                 case "smallint":
-                    short s = short.MaxValue;
-                    return s.ToString().Length;
+                    return short.MaxValue.ToString().Length;
                 case "tinyint":
                     return 3;
                 case "real":
@@ -117,8 +110,7 @@ namespace BelroRen.MSSQLDataMask
                 case "numeric":
                 case "money":
                 case "smallmoney":
-                    Decimal deci = Decimal.MaxValue;
-                    return deci.ToString().Length;
+                    return Decimal.MaxValue.ToString().Length;
                 case "datetime":
                 case "smalldatetime":
                     return 23;

@@ -294,7 +294,7 @@ namespace BelroRen.MSSQLDataMask
             // 
             this.PicBoxSampleOutput.Location = new System.Drawing.Point(16, 16);
             this.PicBoxSampleOutput.Name = "PicBoxSampleOutput";
-            this.PicBoxSampleOutput.Size = new System.Drawing.Size(272, FormMaskTypeSelection.ListBoxHeight);
+            this.PicBoxSampleOutput.Size = new System.Drawing.Size(272, 160);
             this.PicBoxSampleOutput.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
             this.PicBoxSampleOutput.TabIndex = 18;
             this.PicBoxSampleOutput.TabStop = false;
@@ -1384,7 +1384,7 @@ namespace BelroRen.MSSQLDataMask
                 {
                     // Backspace (char 8) always passes, so the user can delete text in any box
                     // type.
-                    OutKey = (char)key;
+                    OutKey = key;
                 }
                 else
                 {
@@ -1443,7 +1443,7 @@ namespace BelroRen.MSSQLDataMask
                             break;
                     }
                     
-                    OutKey = (char)key;
+                    OutKey = key;
                 }
             }
             catch (Exception ex)
@@ -1468,7 +1468,7 @@ namespace BelroRen.MSSQLDataMask
                 // Tag is set by PaintTextBox. Until the text box has been painted, Tag is null and
                 // this line throws.
                 DataType = this.txtTextBox1.Tag.ToString();
-                e.KeyChar = (char)ValidateKeyPress(e.KeyChar, DataType, this.lstMaskType.SelectedValue.ToString());
+                e.KeyChar = ValidateKeyPress(e.KeyChar, DataType, this.lstMaskType.SelectedValue.ToString());
             }
             catch (Exception ex)
             {
@@ -1489,7 +1489,7 @@ namespace BelroRen.MSSQLDataMask
             try
             {
                 DataType = this.txtTextBox2.Tag.ToString();
-                e.KeyChar = (char)ValidateKeyPress(e.KeyChar, DataType, this.lstMaskType.SelectedValue.ToString());
+                e.KeyChar = ValidateKeyPress(e.KeyChar, DataType, this.lstMaskType.SelectedValue.ToString());
             }
             catch (Exception ex)
             {
@@ -1593,18 +1593,16 @@ namespace BelroRen.MSSQLDataMask
                         this.txtTextBox2.Text = s1[1];
                     break;
                 case "Transform: Numeric Variance...":
-                    var s = TableColumnMaskParameter;  //pure number
                     // The stored parameter is a fraction, such as "0.05" for the "5.0%   (1.05x)"
                     // item, so the item whose percent divided by 100 equals it is the one chosen.
                     // This searches the combo items filled by the paint call that ran when
                     // lstMaskType.Text was set above. If nothing matches, nothing is selected.
-                    for (int ix = 0; ix < cmbComboBox1.Items.Count; ix++) { if (Convert.ToDecimal(cmbComboBox1.Items[ix].ToString().Split('%')[0], CultureInfo.InvariantCulture) / 100 == Convert.ToDecimal(s, CultureInfo.InvariantCulture)) { cmbComboBox1.SelectedIndex = ix; break; } }
+                    for (int ix = 0; ix < cmbComboBox1.Items.Count; ix++) { if (Convert.ToDecimal(cmbComboBox1.Items[ix].ToString().Split('%')[0], CultureInfo.InvariantCulture) / 100 == Convert.ToDecimal(TableColumnMaskParameter, CultureInfo.InvariantCulture)) { cmbComboBox1.SelectedIndex = ix; break; } }
                     break;
                 case "Transform: Date Variance...":
                     // A stored "30" selects the item whose leading number is 30, "30 days   (1
                     // month)", the same number cmdAccept_Click took from it.
-                    var s2 = TableColumnMaskParameter;
-                    for (int ix = 0; ix < cmbComboBox1.Items.Count; ix++) { if (cmbComboBox1.Items[ix].ToString().Split(' ')[0] == s2) { cmbComboBox1.SelectedIndex = ix; break; } }
+                    for (int ix = 0; ix < cmbComboBox1.Items.Count; ix++) { if (cmbComboBox1.Items[ix].ToString().Split(' ')[0] == TableColumnMaskParameter) { cmbComboBox1.SelectedIndex = ix; break; } }
                     break;
                 case "Transform: DateTime Variance...":
                     // Stored as "<days>|<minutes>", both plain numbers, as written by

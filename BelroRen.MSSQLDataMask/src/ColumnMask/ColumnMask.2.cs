@@ -109,7 +109,7 @@ namespace BelroRen.MSSQLDataMask.ColumnMask
 			// quote.
 			string maskParameter = MaskParameter;
 
-			string scriptField;
+			string guidSuffix;
 			string tempTableName, shuffleTableName;
 			string script;
 			string commandText;
@@ -119,10 +119,10 @@ namespace BelroRen.MSSQLDataMask.ColumnMask
 				// A new GUID in the temp table names keeps them distinct when several generated
 				// scripts run in one session.
 				System.Guid	g	= System.Guid.NewGuid();
-				scriptField = g.ToString();
+				guidSuffix = g.ToString();
 
-				tempTableName		= "[#SubstituteRecs" + scriptField + "]";
-				shuffleTableName	= "[#ShuffleRecs" + scriptField + "]";
+				tempTableName		= "[#SubstituteRecs" + guidSuffix + "]";
+				shuffleTableName	= "[#ShuffleRecs" + guidSuffix + "]";
 
 
 				// The temp column is declared as DataType(ColumnLength), so the type needs a
@@ -166,8 +166,7 @@ namespace BelroRen.MSSQLDataMask.ColumnMask
 				// @CopiesOfFullSet is integer division, so the loop adds only whole shuffled
 				// copies of the list. The TOP insert then adds the remainder. With 200 rows and 10
 				// items that is 20 copies and 0 extra; with 205 rows it is 20 copies plus 5 random
-				// items. An empty list gives @SubstRecCount 0, and the division then fails in SQL
-				// Server.
+				// items.
 				script += "DECLARE @SrcRecCount AS INTEGER;\r\n" +
 						  "DECLARE @SubstRecCount AS INTEGER;\r\n" +
 						  "DECLARE @CopiesOfFullSet AS INTEGER;\r\n" +
@@ -594,11 +593,11 @@ namespace BelroRen.MSSQLDataMask.ColumnMask
 			try
 			{
 				System.Guid	g	= System.Guid.NewGuid();
-				string scriptField = g.ToString();
+				string guidSuffix = g.ToString();
 
 				// Only a GUID-named temp table is needed here, because the shuffled values come
 				// from the table itself.
-				string tempTableName = "[#ShuffleRecs" + scriptField + "]";
+				string tempTableName = "[#ShuffleRecs" + guidSuffix + "]";
 
 				// The column values are copied in a random order into a table with an IDENTITY Id.
 				// Each source row is then matched by ROW_NUMBER to the Id of the same number, so

@@ -25,9 +25,9 @@ namespace BelroRen.MSSQLDataMask.ColumnMask
         private List<ColumnMask> SelectedTablesColumnsMasksField = new List<ColumnMask>();
         private SqlConnection sqlConnectionField = new SqlConnection();
 
-        public ColumnMasks(DataSet AllTablesColumnsMasksField)
+        public ColumnMasks(DataSet AllTablesColumnsMasks)
         {
-            FillColumnMasks(AllTablesColumnsMasksField);
+            FillColumnMasks(AllTablesColumnsMasks);
         }
 
         #region ColumnMask Methods
@@ -37,7 +37,7 @@ namespace BelroRen.MSSQLDataMask.ColumnMask
         /// a representation of the masking that will occur to the MSSQL
         /// database.  This may include multi-table masking.
         /// </summary>
-        private void FillColumnMasks(DataSet DataSetTablesColumnsMasksField)
+        private void FillColumnMasks(DataSet DataSetTablesColumnsMasks)
         {
             // Temp receives the TryParse result and is attached to error data for diagnosis. It is
             // reset for every row.
@@ -45,7 +45,7 @@ namespace BelroRen.MSSQLDataMask.ColumnMask
             /*
              *  Enumerate through the data structure to load it into memory
              */
-            foreach (DataRow row in DataSetTablesColumnsMasksField.Tables["TablesColumnsMasks"].Rows)
+            foreach (DataRow row in DataSetTablesColumnsMasks.Tables["TablesColumnsMasks"].Rows)
             {
                 Temp = -1;
                 try
