@@ -1588,9 +1588,9 @@ namespace BelroRen.MSSQLDataMask
                 case "Transform: Find/Replace...":
                         // These types store two values as "first|second". The split must yield two
                         // parts, or indexing [1] throws.
-                        var s1 = TableColumnMaskParameter.Split('|');
-                        this.txtTextBox1.Text = s1[0];
-                        this.txtTextBox2.Text = s1[1];
+                        var parameterParts = TableColumnMaskParameter.Split('|');
+                        this.txtTextBox1.Text = parameterParts[0];
+                        this.txtTextBox2.Text = parameterParts[1];
                     break;
                 case "Transform: Numeric Variance...":
                     // The stored parameter is a fraction, such as "0.05" for the "5.0%   (1.05x)"
@@ -1607,12 +1607,12 @@ namespace BelroRen.MSSQLDataMask
                 case "Transform: DateTime Variance...":
                     // Stored as "<days>|<minutes>", both plain numbers, as written by
                     // cmdAccept_Click. The split must yield two parts, or indexing [1] throws.
-                    var s3 = TableColumnMaskParameter.Split('|');  // {vardays}|{min} pure numbers...need to translate them to their corpus item for viz
+                    var daysAndMinutes = TableColumnMaskParameter.Split('|');  // {vardays}|{min} pure numbers...need to translate them to their corpus item for viz
                     // " min" matches the minute items by substring, so "60 min" finds "60 minutes
                     // (1 hour)". The first match in list order wins.
-                    s3[1] = s3[1] + " min";
-                    for (int ix = 0; ix < cmbComboBox1.Items.Count; ix++) { if (cmbComboBox1.Items[ix].ToString().Split(' ')[0] == s3[0]) { cmbComboBox1.SelectedIndex = ix; break; } }
-                    for (int ix = 0; ix < cmbComboBox2.Items.Count; ix++) { if (cmbComboBox2.Items[ix].ToString().Contains(s3[1])) { cmbComboBox2.SelectedIndex = ix; break; } }
+                    daysAndMinutes[1] = daysAndMinutes[1] + " min";
+                    for (int ix = 0; ix < cmbComboBox1.Items.Count; ix++) { if (cmbComboBox1.Items[ix].ToString().Split(' ')[0] == daysAndMinutes[0]) { cmbComboBox1.SelectedIndex = ix; break; } }
+                    for (int ix = 0; ix < cmbComboBox2.Items.Count; ix++) { if (cmbComboBox2.Items[ix].ToString().Contains(daysAndMinutes[1])) { cmbComboBox2.SelectedIndex = ix; break; } }
                     break;
                 default:
                     break;
